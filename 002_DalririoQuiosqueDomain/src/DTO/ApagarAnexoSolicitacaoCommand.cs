@@ -1,0 +1,19 @@
+using MediatR;
+
+namespace Dalririo.Quiosque.Domain.DTO
+{
+	public class ApagarAnexoSolicitacaoCommand : IRequest, ISolicitacaoIdCommand
+	{
+		/// <summary>
+		/// The parameter named justificativaId is stored as SolicitacaoId.
+		/// </summary>
+		public ApagarAnexoSolicitacaoCommand(long justificativaId, string fileName)
+		{
+			SolicitacaoId = justificativaId;
+			FileName = fileName;
+		}
+		
+		public long SolicitacaoId { get; set; }
+		public string FileName { get; set; }
+	}
+}

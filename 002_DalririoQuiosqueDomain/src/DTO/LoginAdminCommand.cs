@@ -1,0 +1,10 @@
+using MediatR;
+
+namespace Dalririo.Quiosque.Domain.DTO
+{
+    public class LoginAdminCommand : IRequest<Result<string>>
+    {
+        public string? Usuario { get; set; }
+        public string? Senha { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using MediatR;
+
+namespace Dalririo.Quiosque.Domain.DTO
+{
+    public class RecuperarSenhaAdminCommand : RecuperarSenhaCommandBase, IRequest
+    {
+    }
+}

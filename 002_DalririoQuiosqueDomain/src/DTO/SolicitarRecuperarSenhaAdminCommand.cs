@@ -1,0 +1,8 @@
+using MediatR;
+
+namespace Dalririo.Quiosque.Domain.DTO
+{
+    public class SolicitarRecuperarSenhaAdminCommand : SolicitarRecuperarSenhaCommandBase, IRequest
+    {
+    }
+}

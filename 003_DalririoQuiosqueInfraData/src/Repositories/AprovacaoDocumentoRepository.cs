@@ -1,0 +1,116 @@
+using Dalririo.Quiosque.Domain.Contexts;
+using Dalririo.Quiosque.Domain.DTO;
+using Dalririo.Quiosque.Domain.Entidades;
+using Dalririo.Quiosque.Domain.Enumerators;
+using Dalririo.Quiosque.Domain.Interfaces.Repositories;
+using Microsoft.EntityFrameworkCore;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Dalririo.Quiosque.Infra.Data.Repositories
+{
+    class AprovacaoDocumentoRepository : IAprovacaoDocumentoRepository
+    {
+        private readonly WpeContext _context;
+
+        public AprovacaoDocumentoRepository(WpeContext context)
+        {
+            _context = context;
+        }
+
+        /// <summary>
+        /// Only marks the entity as Added; nothing is written until SaveChanges runs on the shared
+        /// context.
+        /// </summary>
+        public void Adicionar(AprovacaoDocumento aprovacaoDocumento)
+        {
+            _context.Add(aprovacaoDocumento);
+        }
+
+        public void Adicionar(AprovacaoDocumentoInteracao aprovacaoDocumentoInteracao)
+        {
+            _context.Add(aprovacaoDocumentoInteracao);
+        }
+
+        public void Atualizar(AprovacaoDocumento aprovacaoDocumento)
+        {
+            // Marks the entity as Modified, so all its columns are written on the next
+            // SaveChanges.
+            _context.Update(aprovacaoDocumento);
+        }
+
+        /// <summary>
+        /// Matches funcionarioId against Matricula, not an Id key. Returns null when nothing
+        /// matches; with no ordering, which row comes back when several match is not defined.
+        /// TipoMovimento defaults to Bruto.
+        /// </summary>
+        public Task<AprovacaoDocumento> BuscarAsync(
+            long empresaId,
+            long estabelecimentoId,
+            long funcionarioId,
+            long periodoId,
+            TipoDocumento tipoDocumento,
+            TipoMovimento tipoMovimento = TipoMovimento.Bruto,
+            CancellationToken cancellationToken = default(CancellationToken))
+        {
+            return _context.Set<AprovacaoDocumento>()
+                .FirstOrDefaultAsync(a =>
+                    a.Funcionario.Empresa.Id == empresaId
+                    && a.Funcionario.EstabelecimentoId == estabelecimentoId
+                    && a.Funcionario.Matricula == funcionarioId
+                    && a.Periodo.Id == periodoId
+                    && a.TipoMovimento == tipoMovimento
+                    && a.TipoDocumento == tipoDocumento,
+                    cancellationToken);
+        }
+
+        public Task<ListaPaginada<AprovacaoInteracaoViewModel>> BuscarInteracoesCartaoPontoAsync(
+            long empresaId,
+            long estabelecimentoId,
+            long funcionarioId,
+            BuscarAprovacaoInteracoesCartaoPontoCommand request,
+            CancellationToken cancellationToken)
+        {
+            // Timesheet comments are not filtered by TipoMovimento, unlike payslip comments.
+            return _context.Set<AprovacaoDocumentoInteracao>()
+                .Where(i => i.AprovacaoDocumento.Funcionario.Empresa.Id == empresaId
+                        && i.AprovacaoDocumento.Funcionario.EstabelecimentoId == estabelecimentoId
+                        && i.AprovacaoDocumento.Funcionario.Matricula == funcionarioId
+                        && i.AprovacaoDocumento.Periodo.Id == request.PeriodoId
+                        && i.AprovacaoDocumento.TipoDocumento == TipoDocumento.CartaoPonto)
+                .OrderByDescending(i => i.Id)
+                .Select(i => new AprovacaoInteracaoViewModel(
+                    i.Id,
+                    ((char)i.OrigemInteracao).ToString(),
+                    i.Texto,
+                    i.Data.Add(i.Hora)
+                    ))
+                .ToListaPaginadaAsync(request, cancellationToken);
+        }
+
+        public Task<ListaPaginada<AprovacaoInteracaoViewModel>> BuscarInteracoesFolhaAsync(
+            long empresaId,
+            long estabelecimentoId,
+            long funcionarioId,
+            BuscarAprovacaoInteracoesFolhaCommand request,
+            CancellationToken cancellationToken)
+        {
+            return _context.Set<AprovacaoDocumentoInteracao>()
+                .Where(i => i.AprovacaoDocumento.Funcionario.Empresa.Id == empresaId
+                        && i.AprovacaoDocumento.Funcionario.EstabelecimentoId == estabelecimentoId
+                        && i.AprovacaoDocumento.Funcionario.Matricula == funcionarioId
+                        && i.AprovacaoDocumento.Periodo.Id == request.PeriodoId
+                        && i.AprovacaoDocumento.TipoMovimento == (TipoMovimento)request.TipoMovimento)
+                .Where(i => i.AprovacaoDocumento.TipoDocumento == TipoDocumento.Folha)
+                .OrderByDescending(i => i.Id)
+                .Select(i => new AprovacaoInteracaoViewModel(
+                    i.Id,
+                    ((char)i.OrigemInteracao).ToString(),
+                    i.Texto,
+                    i.Data.Add(i.Hora)
+                    ))
+                .ToListaPaginadaAsync(request, cancellationToken);
+        }
+    }
+}
