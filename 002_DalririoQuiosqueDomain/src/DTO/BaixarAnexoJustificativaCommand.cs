@@ -3,9 +3,9 @@ using MediatR;
 namespace Dalririo.Quiosque.Domain.DTO
 {
 	/// <summary>
-	/// Returns the file bytes and a string as an unnamed tuple.
+	/// Returns the file bytes, or the local path when there are none.
 	/// </summary>
-	public class BaixarAnexoJustificativaCommand : IRequest<(byte[], string)>, IJustificativaIdCommand
+	public class BaixarAnexoJustificativaCommand : IRequest<(byte[] dados, string caminhoCompleto)>, IJustificativaIdCommand
 	{
 		public BaixarAnexoJustificativaCommand(long justificativaId, string fileName)
 		{

@@ -8,7 +8,7 @@ namespace Dalririo.Quiosque.Domain.DTO
 	/// </summary>
 	public class ListaPaginada<T>
 	{
-		public long TotalItems { get; init; }
+		public long TotalItems { get; set; }
 		public List<T> Items { get; init; } = new();
 	}
 }

@@ -7,6 +7,7 @@ namespace Dalririo.Quiosque.Domain.Entidades
     public class Funcionario
     {
         public const string NomeTabela = "FOL201";
+        public long EmpresaId { get; }
         public long EstabelecimentoId { get; }
         public long Matricula { get; }
         public string Nome { get; }

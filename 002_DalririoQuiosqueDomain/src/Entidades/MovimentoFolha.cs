@@ -5,6 +5,10 @@ namespace Dalririo.Quiosque.Domain.Entidades
     public sealed class MovimentoFolha
     {
         public const string NomeTabela = "FOL221";
+        public long EmpresaId { get; }
+        public long EstabelecimentoId { get; }
+        public long FuncionarioId { get; }
+        public long PeriodoId { get; }
         public Funcionario Funcionario { get; }
         public Periodo Periodo { get; }
         public TipoMovimento TipoMovimento { get; }

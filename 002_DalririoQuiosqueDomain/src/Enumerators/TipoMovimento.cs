@@ -5,6 +5,7 @@ namespace Dalririo.Quiosque.Domain.Enumerators
     /// </summary>
     public enum TipoMovimento
     {
+        None = 0,
         Folha = 1,
         Adiantamento = 2,
         PrimeiraParcelaDecimoTerceiro = 3,

@@ -63,8 +63,8 @@ namespace Dalririo.Quiosque.Domain.Handlers
                              .Where(g => g.Key.TotalizaCartaoPonto)
                              .OrderBy(g => g.Key.Id)
                              .Select(g => new TotalViewModel(descricao: g.Key.Descricao,
-                                                             tempo: TimeSpan.FromMinutes(g.Sum(m => m.Horas.GetValueOrDefault().TotalMinutes)),
-                                                             emiteOcorrencia: g.Key.EmiteOcorrencia,
+                                                             totalHoras: TimeSpan.FromMinutes(g.Sum(m => m.Horas.GetValueOrDefault().TotalMinutes)),
+                                                             ocorrencia: g.Key.EmiteOcorrencia,
                                                              tipoSituacao: (char)g.Key.TipoSituacao));
         }
     }

@@ -15,7 +15,7 @@ namespace Dalririo.Quiosque.Domain.Services
         public ConfigurationWriterStub()
         {
             // The message names the extension method to call in Startup.
-            throw new NotImplementedException($"{nameof(IConfigurationWriter)} não configurado, chame {nameof(QuiosqueServicesAppBuilderExtensions.AddConfigurationWriter)} no Startup para configurar");
+            throw new NotImplementedException($"{nameof(IConfigurationWriter)} não configurado, chame {nameof(Container.AddConfigurationWriter)} no Startup para configurar");
         }
 
         public Task WriteAsync(Dictionary<string, object> values, CancellationToken cancellationToken = default)

@@ -16,7 +16,7 @@ namespace Dalririo.Quiosque.Domain.Services
         public UsuarioServiceStub()
         {
             // The message names the extension method to call in Startup.
-            throw new NotImplementedException($"{nameof(IUsuarioService)} não configurado, chame {nameof(ServicesAppBuilderExtensions.AddUsuarioService)} no Startup para configurar");
+            throw new NotImplementedException($"{nameof(IUsuarioService)} não configurado, chame {nameof(Container.AddUsuarioService)} no Startup para configurar");
         }
 
         public bool Autenticado => throw new NotImplementedException();

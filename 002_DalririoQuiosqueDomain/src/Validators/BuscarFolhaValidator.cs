@@ -19,8 +19,7 @@ namespace Dalririo.Quiosque.Domain.Validators
 
             // The raw value is cast to the enum so that IsInEnum can reject numbers that match no
             // defined member.
-            RuleFor(c => c.TipoMovimento)
-                .Transform(t => (TipoMovimento)t)
+            Transform(c => c.TipoMovimento, t => (TipoMovimento)t)
                 .IsInEnum()
                     .WithMessage(string.Format(Strings.P1_Invalido, PropertyName));
         }

@@ -30,8 +30,7 @@ namespace Dalririo.Quiosque.Domain.Validators
 
             // The cast lets IsInEnum reject integers that are not defined TipoJustificativa
             // values.
-            RuleFor(c => c.TipoJustificativa)
-                .Transform(c => (TipoJustificativa)c)
+            Transform(c => c.TipoJustificativa, c => (TipoJustificativa)c)
                 .IsInEnum()
                     .WithMessage(string.Format(Strings.P1_Invalido, PropertyName));
         }

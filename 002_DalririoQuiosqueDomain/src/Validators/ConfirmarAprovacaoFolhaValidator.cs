@@ -20,8 +20,7 @@ namespace Dalririo.Quiosque.Domain.Validators
             Include(confirmarAprovacaoValidator);
 
             // The cast lets IsInEnum reject integers that are not defined TipoMovimento values.
-            RuleFor(c => c.TipoMovimento)
-                .Transform(tipoMovimento => (TipoMovimento)tipoMovimento)
+            Transform(c => c.TipoMovimento, tipoMovimento => (TipoMovimento)tipoMovimento)
                 .IsInEnum()
                     .WithMessage(string.Format(Strings.P1_Invalido, PropertyName));
         }

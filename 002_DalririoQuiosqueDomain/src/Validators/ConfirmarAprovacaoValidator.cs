@@ -13,8 +13,7 @@ namespace Dalririo.Quiosque.Domain.Validators
         {
             Include(periodoIdValidator);
 
-            RuleFor(c => c.Status)
-                .Transform(c => (StatusAprovacaoDocumento)c)
+            Transform(c => c.Status, c => (StatusAprovacaoDocumento)c)
                 .IsInEnum().WithMessage(string.Format(Resources.Strings.P1_Invalido, PropertyName));
 
             RuleFor(c => c.MotivoRejeicao)

@@ -18,8 +18,7 @@ namespace Dalririo.Quiosque.Domain.Validators
             Include(periodoIdValidator);
 
             // The cast is needed because IsInEnum only checks enum-typed values.
-            RuleFor(c => c.TipoMovimento)
-                .Transform(t => (TipoMovimento)t)
+            Transform(c => c.TipoMovimento, t => (TipoMovimento)t)
                 .IsInEnum()
                     .WithMessage(string.Format(Strings.P1_Invalido, PropertyName));
         }

@@ -15,11 +15,11 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
             
             // Shadow property names join navigation and key names, so a rename on either side
             // changes the CLR-side key and the foreign keys below together.
-            var propFunEmpresaId = nameof(StatusDia.Funcionario) + nameof(StatusDia.EmpresaId);
-            var propFunEstabelecimentoId = nameof(StatusDia.Funcionario) + nameof(StatusDia.EstabelecimentoId);
-            var propFunMatricula = nameof(StatusDia.Funcionario) + nameof(StatusDia.Matricula);
+            var propFunEmpresaId = nameof(StatusDia.Funcionario) + nameof(Funcionario.EmpresaId);
+            var propFunEstabelecimentoId = nameof(StatusDia.Funcionario) + nameof(Funcionario.EstabelecimentoId);
+            var propFunMatricula = nameof(StatusDia.Funcionario) + nameof(Funcionario.Matricula);
 
-            var propHorId = nameof(StatusDia.Horario) + nameof(StatusDia.Id);
+            var propHorId = nameof(StatusDia.Horario) + nameof(Horario.Id);
 
             // Company id is shared by the employee key and the schedule key, so one column feeds
             // both relationships.

@@ -43,7 +43,7 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
         /// <summary>
         /// Matches funcionarioId against Matricula, not an Id key. Returns null when nothing
         /// matches; with no ordering, which row comes back when several match is not defined.
-        /// TipoMovimento defaults to Bruto.
+        /// TipoMovimento defaults to None.
         /// </summary>
         public Task<AprovacaoDocumento> BuscarAsync(
             long empresaId,
@@ -51,7 +51,7 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
             long funcionarioId,
             long periodoId,
             TipoDocumento tipoDocumento,
-            TipoMovimento tipoMovimento = TipoMovimento.Bruto,
+            TipoMovimento tipoMovimento = TipoMovimento.None,
             CancellationToken cancellationToken = default(CancellationToken))
         {
             return _context.Set<AprovacaoDocumento>()
@@ -78,7 +78,7 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
                         && i.AprovacaoDocumento.Funcionario.EstabelecimentoId == estabelecimentoId
                         && i.AprovacaoDocumento.Funcionario.Matricula == funcionarioId
                         && i.AprovacaoDocumento.Periodo.Id == request.PeriodoId
-                        && i.AprovacaoDocumento.TipoDocumento == TipoDocumento.CartaoPonto)
+                        && i.AprovacaoDocumento.TipoDocumento == TipoDocumento.Cartao)
                 .OrderByDescending(i => i.Id)
                 .Select(i => new AprovacaoInteracaoViewModel(
                     i.Id,

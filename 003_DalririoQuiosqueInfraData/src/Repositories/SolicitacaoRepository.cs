@@ -50,7 +50,7 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
                            .ToListAsync(cancellationToken);
         }
         /// <summary>
-        /// Messages come oldest first by Id. Messages whose origin is ColaboradorNao count as read
+        /// Messages come oldest first by Id. Messages whose origin is Funcionario count as read
         /// whatever their Lido flag holds, and each row repeats the parent request's closed state.
         /// </summary>
         public Task<ListaPaginada<SolicitacaoInteracaoViewModel>> BuscarInteracoesPaginadoAsync(long empresaId, long estabelecimentoId, long funcionarioId, BuscarSolicitacaoInteracoesCommand request, CancellationToken cancellationToken)
@@ -65,10 +65,10 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
                                s.Id, 
                                ((char)s.Origem).ToString(), 
                                s.Texto, 
-                               s.Origem == OrigemInteracao.ColaboradorNao || s.Lido, 
+                               s.Origem == OrigemInteracao.Funcionario || s.Lido, 
                                s.Data.Add(s.Hora), 
                                s.NomeUsuario, 
-                               s.Solicitacao.Status == StatusSolicitacao.Encerrada))
+                               s.Solicitacao.Status == SolicitacaoStatus.Encerrado))
                            .ToListaPaginadaAsync(request, cancellationToken);
         }
         /// <summary>
@@ -97,8 +97,8 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
                                Data = s.Data.Add(s.Hora),
                                Assunto = s.Assunto,
                                Origem = ((char)s.Origem).ToString(),
-                               Lida = s.Interacoes.OrderBy(i => i.Id).Last().Origem == OrigemInteracao.ColaboradorNao || s.Interacoes.OrderBy(i => i.Id).Last().Lido,
-                               Encerrada = s.Status == StatusSolicitacao.Encerrada
+                               Lida = s.Interacoes.OrderBy(i => i.Id).Last().Origem == OrigemInteracao.Funcionario || s.Interacoes.OrderBy(i => i.Id).Last().Lido,
+                               Encerrada = s.Status == SolicitacaoStatus.Encerrado
                            })
                            .ToListaPaginadaAsync(command, cancellationToken);
         }

@@ -9,8 +9,7 @@ namespace Dalririo.Quiosque.Domain.Interfaces.Repositories
     public interface IAprovacaoDocumentoRepository
     {
         /// <summary>
-        /// The default tipoMovimento of 0 matches no TipoMovimento member, so it acts as "not
-        /// given", which suits time-card lookups where no movement type applies.
+        /// The default tipoMovimento of 0 is TipoMovimento.None, so it acts as "not given", which suits time-card lookups where no movement type applies.
         /// </summary>
         Task<AprovacaoDocumento> BuscarAsync(long empresaId, long estabelecimentoId, long funcionarioId, 
                                         long periodoId, TipoDocumento tipoDocumento,
