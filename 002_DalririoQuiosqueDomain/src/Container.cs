@@ -111,13 +111,6 @@ namespace Dalririo.Quiosque.Domain
                     options.Usuario = loginParts[0];
                     options.Senha = loginParts[1];
                     options.Odbc = config.GetValue<string>("Base Dados:DataSourceName").Descriptografar(Settings.KeyIni);
-
-                    services
-                        .AddOptions<BancoDadosOptions>()
-                        .Configure<IConfiguration>((optionsDb, config) =>
-                        {
-                            options.Porta = optionsDb.Porta;
-                        });
                 });
         }
 

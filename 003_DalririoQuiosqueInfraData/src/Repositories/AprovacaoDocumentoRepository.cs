@@ -4,6 +4,7 @@ using Dalririo.Quiosque.Domain.Entidades;
 using Dalririo.Quiosque.Domain.Enumerators;
 using Dalririo.Quiosque.Domain.Interfaces.Repositories;
 using Microsoft.EntityFrameworkCore;
+using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -63,6 +64,47 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
                     && a.TipoMovimento == tipoMovimento
                     && a.TipoDocumento == tipoDocumento,
                     cancellationToken);
+        }
+
+        /// <summary>
+        /// The company's periods already started and not ended before the employee's admission,
+        /// newest first, whose time card has no approval record or one not approved. Status is
+        /// the record's status code, or null when there is none.
+        /// </summary>
+        public Task<ListaPaginada<AprovacaoCartaoPontoViewModel>> BuscarAprovacoesPendentes(
+            long empresaId,
+            long estabelecimentoId,
+            long funcionarioId,
+            BuscarAprovacoesCartaoPontoCommand request,
+            CancellationToken cancellationToken)
+        {
+            var hoje = DateTime.Today;
+            var cartoes = _context.Set<AprovacaoDocumento>()
+                .Where(a => a.Funcionario.EmpresaId == empresaId
+                        && a.Funcionario.EstabelecimentoId == estabelecimentoId
+                        && a.Funcionario.Matricula == funcionarioId
+                        && a.TipoDocumento == TipoDocumento.Cartao);
+
+            var pendentes = from p in _context.Set<Periodo>()
+                            join c in cartoes on p.Id equals c.Periodo.Id into documentos
+                            from a in documentos.DefaultIfEmpty()
+                            where p.Empresa.Id == empresaId
+                                && p.DataInicio <= hoje
+                                && _context.Set<Funcionario>().Any(f => f.EmpresaId == empresaId
+                                                                    && f.EstabelecimentoId == estabelecimentoId
+                                                                    && f.Matricula == funcionarioId
+                                                                    && f.DataAdmissao <= p.DataFim)
+                                && (a == null || a.Status != StatusAprovacaoDocumento.Aprovado)
+                            orderby p.DataInicio descending
+                            select new AprovacaoCartaoPontoViewModel
+                            {
+                                PeriodoId = p.Id,
+                                Periodo = PeriodoRepository.Descrever(p.DataInicio, p.DataFim),
+                                Status = a == null ? null : ((char)a.Status).ToString()
+                            };
+
+            return pendentes
+                .ToListaPaginadaAsync(request, cancellationToken);
         }
 
         public Task<ListaPaginada<AprovacaoInteracaoViewModel>> BuscarInteracoesCartaoPontoAsync(
