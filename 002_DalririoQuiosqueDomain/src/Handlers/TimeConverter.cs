@@ -6,14 +6,15 @@ namespace Dalririo.Quiosque.Domain.Handlers
     {
         public static string ToHoursAndMinutes(this double minutes)
         {
-            // The cast truncates toward zero before dividing. 135.0 minutes gives 2 hours and 15
-            // remaining, printed as "2:15".
-            var hours = (long)minutes / 60;
+            // The sign is kept apart, so a balance under an hour keeps it: -30 gives "-0:30".
+            // 135.0 minutes gives 2 hours and 15 remaining, printed as "2:15".
+            var sinal = minutes < 0 ? "-" : string.Empty;
             if (minutes < 0)
                 minutes *= -1;
 
+            var hours = (long)minutes / 60;
             var minuts = minutes % 60;
-            return $"{hours}:{minuts.ToString("00")}";
+            return $"{sinal}{hours}:{minuts.ToString("00")}";
         }
 
         /// <summary>
