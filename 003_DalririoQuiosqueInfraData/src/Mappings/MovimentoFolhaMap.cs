@@ -47,8 +47,8 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
                 });
 
             builder.Property(m => m.SalarioFuncionario).HasColumnName("MFO_SAL_FUN");
-            // FaixaIrrf and MFO_FXA_IRSA both name column MFO_FXA_IRSA, so the two properties read
-            // the same value.
+            // FaixaIrrf reads MFO_FXA_IRSA; the MFO_FXA_IRSA property is left unmapped, since two
+            // properties of one entity cannot share a column.
             builder.Property(m => m.FaixaIrrf).HasColumnName("MFO_FXA_IRSA");
             builder.Property(m => m.BaseIrfe).HasColumnName("MFO_BAS_IRFE");
 
@@ -91,7 +91,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
 
             builder.Property(m => m.MFO_SAL_FAM).HasColumnName("MFO_SAL_FAM");
             builder.Property(m => m.MFO_NUM_FIL).HasColumnName("MFO_NUM_FIL");
-            builder.Property(m => m.MFO_FXA_IRSA).HasColumnName("MFO_FXA_IRSA");
+            builder.Ignore(m => m.MFO_FXA_IRSA);
             builder.Property(m => m.MFO_FXA_IRFE).HasColumnName("MFO_FXA_IRFE");
             builder.Property(m => m.MFO_VAL_IRFE).HasColumnName("MFO_VAL_IRFE");
             builder.Property(m => m.MFO_FXA_IR13).HasColumnName("MFO_FXA_IR13");

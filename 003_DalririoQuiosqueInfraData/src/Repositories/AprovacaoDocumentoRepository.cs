@@ -103,8 +103,7 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
                                 Status = a == null ? null : ((char)a.Status).ToString()
                             };
 
-            return pendentes
-                .ToListaPaginadaAsync(request, cancellationToken);
+            return pendentes.ToListaPaginadaAsync(request, cancellationToken);
         }
 
         public Task<ListaPaginada<AprovacaoInteracaoViewModel>> BuscarInteracoesCartaoPontoAsync(

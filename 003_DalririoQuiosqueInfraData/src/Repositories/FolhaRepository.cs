@@ -47,6 +47,7 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
                     m.Funcionario,
                     m.Funcionario.Funcao,
                     m.Funcionario.Empresa,
+                    m.Funcionario.Empresa.InformacaoAdicional.RazaoSocial,
                     DepartamentoId = EF.Property<long>(m.Funcionario, nameof(Departamento) + nameof(Departamento.Codigo)),
                     SecaoId = EF.Property<long>(m.Funcionario, nameof(Secao) + nameof(Secao.Codigo)),
                     SetorId = EF.Property<long>(m.Funcionario, nameof(Setor) + nameof(Setor.Codigo))
@@ -99,7 +100,7 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
             };
             var empresa = new EmpresaFolhaViewModel
             {
-                RazaoSocial = folha.Empresa.Nome,
+                RazaoSocial = folha.RazaoSocial,
                 NumeroInscricao = folha.Empresa.NumeroInscricao.ToString(),
                 Endereco = folha.Empresa.Endereco.Rua,
                 NumeroEndereco = folha.Empresa.Endereco.Numero.ToString(),

@@ -99,6 +99,9 @@ namespace Dalririo.Quiosque.Domain.Contexts
         {
             base.OnModelCreating(modelBuilder);
 
+            // Locations first: the employee map's links to Departamento, Secao and Setor need the
+            // Local hierarchy in place, or those types get keys of their own and cannot derive.
+            modelBuilder.ApplyConfiguration(new Infra.Data.Mappings.LocalMap());
             modelBuilder.ApplyConfigurationsFromAssembly(typeof(WpeContext).Assembly);
         }
     }
