@@ -46,7 +46,11 @@ namespace Dalririo.Quiosque.Api
             builder.Services.AddHttpContextAccessor();
             builder.Services.AddHttpClient();
             builder.Services.AddTransient(provider => provider.GetRequiredService<IHttpClientFactory>().CreateClient());
-            builder.Services.AddControllers(options => options.Filters.Add<ExceptionFilter>());
+            builder.Services.AddControllers(options =>
+            {
+                options.Filters.Add<ExceptionFilter>();
+                options.OutputFormatters.Add(new TextoOutputFormatter());
+            });
 
             builder.Services
                 .AddAuthentication(JwtBearerDefaults.AuthenticationScheme)
