@@ -39,18 +39,22 @@ INSERT INTO FOL007 (CBO_COD_CBO, CBO_SEQ_CBO, CBO_COD_CBO_2000, CBO_SEQ_CBO_2000
     (784205, 1, 784205, 1, 'ALIMENTADOR DE LINHA DE PRODUCAO');
 
 -- Employee 1 signs in with CPF 12345678909 and password "senha123" (encrypted as
--- Funcionario.AlterarSenha does); employee 2 has no password yet (first access).
+-- Funcionario.AlterarSenha does); employee 2 has no password yet (first access); employee 3
+-- signs in with CPF 11144477735 and the same password.
 INSERT INTO FOL201 (FUN_COD_EMP, FUN_COD_EST, FUN_COD_FUN, FUN_NOME_FUN, FUN_USU_WEB, FUN_SEN_WEB, FUN_NUM_CPF, FUN_NUM_PIS,
                     FUN_DT_ADM, FUN_DT_DEM, FUN_EMAIL_1, FUN_EMAIL_2, FUN_COD_DEP, FUN_COD_SEC, FUN_COD_SET, FUN_COD_CBO, FUN_SEQ_CBO) VALUES
     (1, 1, 1, 'MARIA DA SILVA', NULL, 'CW8K47deRZlpq/H2Xljilg==', 12345678909, 12345678919,
      20150302, 0, 'maria@example.com', NULL, 10, 20, 30, 411010, 1),
     (1, 1, 2, 'JOAO DOS SANTOS', NULL, NULL, 98765432100, 98765432109,
-     20200803, 0, 'joao@example.com', NULL, 10, 20, 30, 784205, 1);
+     20200803, 0, 'joao@example.com', NULL, 10, 20, 30, 784205, 1),
+    (1, 1, 3, 'PEDRO ALVES', NULL, 'CW8K47deRZlpq/H2Xljilg==', 11144477735, 11144477739,
+     20210104, 0, 'pedro@example.com', NULL, 10, 20, 30, 784205, 1);
 
 -- Only employee 1 may punch through the web collector
 INSERT INTO APO201 (DFU_COD_EMP, DFU_COD_EST, DFU_COD_FUN, DFU_UTI_CVT_WEB, DFU_UTI_APP) VALUES
     (1, 1, 1, 'S', 'S'),
-    (1, 1, 2, 'N', 'N');
+    (1, 1, 2, 'N', 'N'),
+    (1, 1, 3, 'N', 'N');
 
 INSERT INTO APO191 (EFE_COD_EMP, EFE_PER_EFE, EFE_DT_INI, EFE_DT_FIM, EFE_SIT_EFE) VALUES
     (1, 1, DATE_FORMAT(@per1_ini, '%Y%m%d'), DATE_FORMAT(@per1_fim, '%Y%m%d'), 2),
