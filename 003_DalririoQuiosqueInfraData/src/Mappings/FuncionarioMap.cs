@@ -14,8 +14,8 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
         {
             builder.ToTable("FOL201");
 
-            // The company id exists only as the shadow property "EmpresaId". It is shared by the
-            // key, the Empresa relation and the department, section and sector relations.
+            // The company id is the property "EmpresaId". It is shared by the key, the Empresa
+            // relation and the department, section and sector relations.
             var empresaId = nameof(Empresa) + nameof(Empresa.Id);
 
             builder.Property<long>(empresaId)
@@ -79,7 +79,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
                 .WithMany()
                 .HasForeignKey(empresaId);
 
-            // These calls reuse the company shadow property, so department, section and sector are
+            // These calls reuse the company property, so department, section and sector are
             // always looked up within the employee's own company.
             MapDepartamento(builder, empresaId);
             MapSecao(builder, empresaId);

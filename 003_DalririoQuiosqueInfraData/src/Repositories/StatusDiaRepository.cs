@@ -30,7 +30,7 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
                             .Include(s => s.Horario)
                             .Include(s => s.Movimentos).ThenInclude(m => m.Situacao)
                             .Include(s => s.Justificativas)
-                            .Include(s => s.Batidas)
+                            .Include(s => s.Batidas.OrderBy(b => b.Hora))
                             .Where(s => s.Funcionario.Empresa.Id == empresaId && s.Funcionario.EstabelecimentoId == estabelecimentoId && s.Funcionario.Matricula == funcionarioId && s.DataMovimento >= dataInicio && s.DataMovimento <= dataFim)
                             .AsNoTrackingWithIdentityResolution()
                             .ToListAsync(cancellationToken);
