@@ -3,7 +3,9 @@ using Dalririo.Quiosque.Domain.DTO;
 using Dalririo.Quiosque.Domain.Entidades;
 using Dalririo.Quiosque.Domain.Interfaces.Repositories;
 using Microsoft.EntityFrameworkCore;
+using System;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -22,6 +24,16 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
             _context = context;
         }
 
+        private static readonly Expression<Func<Notificacao, NotificacaoViewModel>> ParaViewModel = n => new NotificacaoViewModel
+        {
+            Id = n.Id,
+            Titulo = n.Titulo,
+            Descricao = n.Descricao,
+            DataHoraCadastro = n.DataHoraCadastro,
+            DataHoraLeitura = n.DataHoraLeitura,
+            Status = n.Status
+        };
+
         private IQueryable<Notificacao> DoFuncionario(long empresaId, long estabelecimentoId, long funcionarioId)
         {
             return _context.Set<Notificacao>()
@@ -34,15 +46,7 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
         {
             return DoFuncionario(empresaId, estabelecimentoId, funcionarioId)
                 .Where(n => n.Id == id)
-                .Select(n => new NotificacaoViewModel
-                {
-                    Id = n.Id,
-                    Titulo = n.Titulo,
-                    Descricao = n.Descricao,
-                    DataHoraCadastro = n.DataHoraCadastro,
-                    DataHoraLeitura = n.DataHoraLeitura,
-                    Status = n.Status
-                })
+                .Select(ParaViewModel)
                 .FirstOrDefaultAsync(cancellationToken);
         }
 
@@ -65,15 +69,7 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
             return DoFuncionario(empresaId, estabelecimentoId, funcionarioId)
                 .OrderByDescending(n => n.DataHoraCadastro)
                 .ThenByDescending(n => n.Id)
-                .Select(n => new NotificacaoViewModel
-                {
-                    Id = n.Id,
-                    Titulo = n.Titulo,
-                    Descricao = n.Descricao,
-                    DataHoraCadastro = n.DataHoraCadastro,
-                    DataHoraLeitura = n.DataHoraLeitura,
-                    Status = n.Status
-                })
+                .Select(ParaViewModel)
                 .ToListaPaginadaAsync(request, cancellationToken);
         }
     }
