@@ -105,10 +105,13 @@ INSERT INTO APO216 (MCO_COD_EMP, MCO_COD_EST, MCO_COD_FUN, MCO_DT_BAT, MCO_HOR_B
                     MCO_TPO_MTO, MCO_GEO_LOC, MCO_GMT, MCO_JA_COL, MCO_BAT_ALOC, MCO_COD_CRA, MCO_NUM_FAB_REP, MCO_NUM_NSR)
 VALUES (1, 1, 1, DATE_FORMAT(@dia1, '%Y%m%d'), 8.00, 0, 0, 'Q', 'Q', 'P', '-23.5505,-46.6333', '-3', 'S', 1, 0, 0, 0);
 
+-- Justification 1 (the late day) is pending; justification 2, on the checked day, is approved
 INSERT INTO APO223 (JFU_COD_EMP, JFU_COD_EST, JFU_COD_FUN, JFU_DT_JFU, JFU_HOR_JFU, JFU_COD_JFU, JFU_TPO_JFU, JFU_DES_JFU, JFU_STATUS_JFU,
                     JFU_DT_REG_FUN, JFU_HORA_REG_FUN, JFU_DES_JUS_SUP, JFU_NOME_SUP, JFU_DES_JUS_RH, JFU_NOME_RH)
 VALUES (1, 1, 1, DATE_FORMAT(@dia2, '%Y%m%d'), 8.00, 1, 'B', 'Atraso por consulta medica', 'P',
-        DATE_FORMAT(@dia2, '%Y%m%d'), 17.10, NULL, NULL, NULL, NULL);
+        DATE_FORMAT(@dia2, '%Y%m%d'), 17.10, NULL, NULL, NULL, NULL),
+       (1, 1, 1, DATE_FORMAT(@dia3, '%Y%m%d'), 13.00, 2, 'B', 'Saida antecipada para exame', 'A',
+        DATE_FORMAT(@dia3, '%Y%m%d'), 17.05, NULL, NULL, NULL, NULL);
 
 -- Hour bank opened at the start of period 1 with 2:00; movements in both periods
 INSERT INTO APO211 (BCH_COD_EMP, BCH_COD_EST, BCH_COD_FUN, BCH_DT_BCH, BCH_DT_VEN, BCH_SDO_ANT)
