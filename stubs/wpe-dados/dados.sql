@@ -1,4 +1,4 @@
--- Sample data standing in for a real WPE database: one company, two employees and their time and payroll records.
+-- Sample data standing in for a real WPE database: one company, three employees and their time and payroll records.
 -- Dates are computed from the day the file is loaded, so the data stays current: period 1 runs
 -- from 44 to 15 days ago, period 2 (the current one) from 14 days ago to 15 days ahead, and the
 -- time card days are the four days before today. Dates are yyyyMMdd numbers, times hours.minutes.
