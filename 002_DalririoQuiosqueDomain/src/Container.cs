@@ -101,15 +101,16 @@ namespace Dalririo.Quiosque.Domain
                 .Configure<IConfiguration>((options, config) =>
                 {
                     var login = config.GetValue<string>("Base Dados:Login").Descriptografar(Settings.KeyIni);
+                    // Split at the first dot only, so a password keeps its own dots.
                     var loginParts = !string.IsNullOrWhiteSpace(login)
-                        ? login.Split('.')
+                        ? login.Split('.', 2)
                         : new string[] { string.Empty, string.Empty };
 
                     options.Tipo = config.GetValue<string>("Base Dados:BancoDados").ToLower();
                     options.Endereco = config.GetValue<string>("Base Dados:NumeroIPHost").Descriptografar(Settings.KeyIni);
                     options.Nome = config.GetValue<string>("Base Dados:DataBaseName").Descriptografar(Settings.KeyIni);
                     options.Usuario = loginParts[0];
-                    options.Senha = loginParts[1];
+                    options.Senha = loginParts.Length > 1 ? loginParts[1] : string.Empty;
                     options.Odbc = config.GetValue<string>("Base Dados:DataSourceName").Descriptografar(Settings.KeyIni);
                 });
         }

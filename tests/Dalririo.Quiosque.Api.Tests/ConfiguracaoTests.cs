@@ -72,10 +72,12 @@ namespace Dalririo.Quiosque.Api.Tests
 
             var validacao = await cliente.GetAsync($"/Configuracao/Senha/Recuperar/Validar/{codigo}");
             (await cliente.PostAsJsonAsync($"/Configuracao/Senha/Recuperar/{codigo}", new { novaSenha = "recuperada1" })).EnsureSuccessStatusCode();
+            var reuso = await cliente.PostAsJsonAsync($"/Configuracao/Senha/Recuperar/{codigo}", new { novaSenha = "outra1" });
             var login = await LoginAdminAsync("recuperada1");
             (await AlterarSenhaAsync(admin, "recuperada1", SenhaAdmin)).EnsureSuccessStatusCode();
 
             Assert.Equal(HttpStatusCode.OK, validacao.StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, reuso.StatusCode);
             Assert.Equal(HttpStatusCode.OK, login.StatusCode);
         }
 

@@ -41,10 +41,12 @@ namespace Dalririo.Quiosque.Api.Tests
 
             var validacao = await cliente.GetFromJsonAsync<JsonElement>($"/Conta/Usuario/Novo/{codigo}");
             var cadastro = await cliente.PutAsJsonAsync($"/Conta/Usuario/Novo/Senha/{codigo}", new { novaSenha = "primeira1" });
+            var reuso = await cliente.PutAsJsonAsync($"/Conta/Usuario/Novo/Senha/{codigo}", new { novaSenha = "outra1" });
 
             Assert.Contains(_factory.Logs, l => l.Contains($"/#/conta/novo-usuario/{codigo}"));
             Assert.True(validacao.GetProperty("isValid").GetBoolean());
             cadastro.EnsureSuccessStatusCode();
+            Assert.Equal(HttpStatusCode.NotFound, reuso.StatusCode);
             var joao = await _factory.ClienteAsync("98765432100", "primeira1");
             Assert.Equal("JOAO DOS SANTOS", (await joao.GetFromJsonAsync<JsonElement>("/Conta")).GetProperty("nome").GetString());
         }
@@ -69,10 +71,12 @@ namespace Dalririo.Quiosque.Api.Tests
 
             var validacao = await cliente.GetAsync($"/Conta/Senha/Recuperar/Validar/{codigo}");
             await cliente.PostAsJsonAsync($"/Conta/Senha/Recuperar/{codigo}", new { novaSenha = "recuperada1" });
+            var reuso = await cliente.PostAsJsonAsync($"/Conta/Senha/Recuperar/{codigo}", new { novaSenha = "outra1" });
 
             var maria = await _factory.ClienteAsync(QuiosqueFactory.Cpf, "recuperada1");
             (await AlterarSenhaAsync(maria, "recuperada1", QuiosqueFactory.Senha)).EnsureSuccessStatusCode();
             Assert.Equal(HttpStatusCode.OK, validacao.StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, reuso.StatusCode);
             Assert.Contains(_factory.Logs, l => l.Contains($"/#/conta/nova-senha/{codigo}"));
         }
 

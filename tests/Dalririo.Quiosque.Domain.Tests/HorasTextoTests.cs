@@ -28,5 +28,11 @@ namespace Dalririo.Quiosque.Domain.Tests
         {
             Assert.Equal(esperado, minutos.ToHoursAndMinutes());
         }
+
+        [Fact]
+        public void ToHoursAndMinutes_SomaOsDiasInteirosNasHoras()
+        {
+            Assert.Equal("170:00", TimeSpan.FromHours(170).ToHoursAndMinutes());
+        }
     }
 }

@@ -95,6 +95,9 @@ namespace Dalririo.Quiosque.Domain.Handlers
                 Senha = request.NovaSenha
             }, cancellationToken);
 
+            // A new code, never sent, replaces the used one, so the link works only once.
+            await _usuarioService.SolicitarRecuperacaoSenhaAsync(recuperacao, cancellationToken);
+
             return Unit.Value;
         }
 

@@ -141,12 +141,18 @@ namespace Dalririo.Quiosque.Domain.Handlers
             if (long.TryParse(code, out var cpf))
             {
                 var funcionario = await _funcionarioRepository.BuscarPorCpfAsync(cpf, cancellationToken);
-                // The employee is not null-checked here, unlike the validation handlers; the
-                // change is saved only on commit.
+
+                if (funcionario is null)
+                    throw new NotFoundException(Strings.CodigoInvalidoSoliciteRecuperacaoDeSenhaNovamente);
+
+                // The change is saved only on commit.
                 funcionario.AlterarSenha(request.NovaSenha);
                 _funcionarioRepository.Atualizar(funcionario);
 
                 await _unitOfWork.CommitAsync(cancellationToken);
+
+                // A new code, never sent, replaces the used one, so the link works only once.
+                await _usuarioService.SolicitarRecuperacaoSenhaAsync(code, cancellationToken);
             }
 
             return Unit.Value;
@@ -237,6 +243,9 @@ namespace Dalririo.Quiosque.Domain.Handlers
             _funcionarioRepository.Atualizar(funcionario);
 
             await _unitOfWork.CommitAsync(cancellationToken);
+
+            // As in the recovery, the used code is replaced so it works only once.
+            await _usuarioService.SolicitarRecuperacaoSenhaAsync(code, cancellationToken);
 
             return Unit.Value;
         }

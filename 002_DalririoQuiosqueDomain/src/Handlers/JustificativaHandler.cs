@@ -148,18 +148,18 @@ namespace Dalririo.Quiosque.Domain.Handlers
             if (justificativa.Status != StatusJustificativa.Pendente)
                 throw new InvalidOperationException(string.Format(Strings.EssaJustificativaNaoPodeSerApagadaPorqueElaEsta_P1, justificativa.Status.ToString()));
 
-            // The row is only marked for removal here; it is deleted on the commit below, after
+            // The row is only marked for removal here; it is deleted on the commit below, before
             // the attachment files.
             _justificativaRepository.Apagar(justificativa);
 
             var arquivos = await _anexoService.ListarArquivosAsync("Justificativas", justificativa.Id, cancellationToken);
 
-            // Files are removed before the commit, so if the commit fails, the justification stays
-            // while its attachments are gone.
+            // Files are removed after the commit, so if the commit fails, the justification keeps
+            // its attachments.
+            await _unitOfWork.CommitAsync(cancellationToken);
+
             if (arquivos.Any())
                 await _anexoService.ApagarTodosArquivosAsync("Justificativas", justificativa.Id, cancellationToken);
-
-            await _unitOfWork.CommitAsync(cancellationToken);
 
             return Unit.Value;
         }

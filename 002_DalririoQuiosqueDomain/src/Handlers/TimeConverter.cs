@@ -18,11 +18,12 @@ namespace Dalririo.Quiosque.Domain.Handlers
         }
 
         /// <summary>
-        /// The "h" field is the hours component, so whole days are not added into the hours shown.
+        /// Counted in total minutes, so whole days are added into the hours shown: 170 hours gives
+        /// "170:00".
         /// </summary>
         public static string ToHoursAndMinutes(this TimeSpan timeSpan)
         {
-            return timeSpan.ToString(@"h\:mm");
+            return timeSpan.TotalMinutes.ToHoursAndMinutes();
         }
     }
 }

@@ -1,8 +1,8 @@
 namespace Dalririo.Quiosque.Domain.Options
 {
     /// <summary>
-    /// Settings bound from the "Admin" section; Usuario and Senha keep their defaults when the
-    /// section omits them.
+    /// Settings bound from the "Admin" section; Usuario keeps its default when the section omits
+    /// it, and with no Senha the admin cannot sign in.
     /// </summary>
     public class AdminOptions
     {
@@ -12,6 +12,6 @@ namespace Dalririo.Quiosque.Domain.Options
 
         public string Usuario { get; set; } = "admin";
 
-        public string Senha { get; set; } = "admin21";
+        public string Senha { get; set; }
     }
 }

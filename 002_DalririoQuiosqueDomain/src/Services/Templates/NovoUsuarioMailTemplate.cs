@@ -37,6 +37,6 @@ namespace Dalririo.Quiosque.Domain.Services.Templates
 
         public string Link { get; }
 
-        public override string GetTemplateName() => EsqueciSenhaMailTemplate.EsqueciSenha;
+        public override string GetTemplateName() => NovoUsuarioMailTemplate.NovoUsuario;
     }
 }
