@@ -28,7 +28,7 @@ namespace SolvaLio.CrossCutting.Criptografia
                 using (var memoryStream = new MemoryStream())
                 using (var cryptoStream = memoryStream.Criptografar(chave))
                 {
-                    using (var writer = new StreamWriter(cryptoStream, Encoding.ASCII))
+                    using (var writer = new StreamWriter(cryptoStream, new UTF8Encoding(false)))
                     {
                         writer.Write(cripto);
                     }
@@ -37,7 +37,7 @@ namespace SolvaLio.CrossCutting.Criptografia
             }
             catch (Exception ex)
             {
-                return "Dados Incorretos " + ex.Message;
+                throw new CryptographicException("Dados Incorretos", ex);
             }
         }
 
@@ -58,14 +58,14 @@ namespace SolvaLio.CrossCutting.Criptografia
             {
                 using (var memoryStream = new MemoryStream(Convert.FromBase64String(criptografada)))
                 using (var cryptoStream = memoryStream.Descriptografar(chave))
-                using (var reader = new StreamReader(cryptoStream, Encoding.ASCII))
+                using (var reader = new StreamReader(cryptoStream, Encoding.UTF8))
                 {
                     return reader.ReadToEnd();
                 }
             }
             catch (Exception dd)
             {
-                return "Dados Incorretos" + dd.Message;
+                throw new CryptographicException("Dados Incorretos", dd);
             }
         }
 

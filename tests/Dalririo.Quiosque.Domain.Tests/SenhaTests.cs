@@ -1,6 +1,7 @@
 using Dalririo.Quiosque.Domain.Entidades;
 using SolvaLio.CrossCutting.Criptografia;
 using System.Runtime.CompilerServices;
+using System.Security.Cryptography;
 using Xunit;
 
 namespace Dalririo.Quiosque.Domain.Tests
@@ -17,7 +18,13 @@ namespace Dalririo.Quiosque.Domain.Tests
 
             Assert.NotEqual("senha123", criptografado);
             Assert.Equal("senha123", criptografado.Descriptografar("chave-um"));
-            Assert.NotEqual("senha123", criptografado.Descriptografar("chave-dois"));
+            Assert.Throws<CryptographicException>(() => criptografado.Descriptografar("chave-dois"));
+        }
+
+        [Fact]
+        public void Descriptografar_DevolveOsAcentos()
+        {
+            Assert.Equal("Confirmação", "Confirmação".Criptografar("chave-um").Descriptografar("chave-um"));
         }
 
         [Fact]
