@@ -27,10 +27,9 @@ namespace Dalririo.Quiosque.Api.Filters
 
             if (authorizeAttributes.Any())
             {
-                // Responses.Add throws on a duplicate key, so an action that already declares 401
-                // or 403 would make document generation fail.
-                operation.Responses.Add("401", new OpenApiResponse { Description = "Unauthorized" });
-                operation.Responses.Add("403", new OpenApiResponse { Description = "Forbidden" });
+                // An action that already declares 401 or 403 keeps its own response.
+                operation.Responses.TryAdd("401", new OpenApiResponse { Description = "Unauthorized" });
+                operation.Responses.TryAdd("403", new OpenApiResponse { Description = "Forbidden" });
 
                 var oAuthScheme = new OpenApiSecurityScheme
                 {
