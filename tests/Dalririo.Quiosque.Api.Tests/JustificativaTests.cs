@@ -1,3 +1,7 @@
+using Dalririo.Quiosque.Domain.Entidades;
+using Dalririo.Quiosque.Domain.Enumerators;
+using Dalririo.Quiosque.Domain.Interfaces.Repositories;
+using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Net;
 using System.Net.Http.Json;
@@ -59,6 +63,21 @@ namespace Dalririo.Quiosque.Api.Tests
             Assert.Equal(HttpStatusCode.InternalServerError, edicao.StatusCode);
             Assert.Equal(HttpStatusCode.InternalServerError, exclusao.StatusCode);
             Assert.Equal("Saida antecipada para exame", (await cliente.GetFromJsonAsync<JsonElement>("/Justificativa/2")).GetProperty("motivo").GetString());
+        }
+
+        [Fact]
+        public async Task Cadastrar_DuasAntesDeSalvar_RecebemIdsDiferentes()
+        {
+            using var scope = _factory.Services.CreateScope();
+            var funcionario = await scope.ServiceProvider.GetRequiredService<IFuncionarioRepository>().BuscarAsync(1, 1, 1, default);
+            var repositorio = scope.ServiceProvider.GetRequiredService<IJustificativaRepository>();
+            var primeira = new Justificativa(funcionario, DateTime.Today.AddDays(-5).AddHours(9), "Primeira", TipoJustificativa.Falta);
+            var segunda = new Justificativa(funcionario, DateTime.Today.AddDays(-5).AddHours(10), "Segunda", TipoJustificativa.Falta);
+
+            repositorio.Adicionar(primeira);
+            repositorio.Adicionar(segunda);
+
+            Assert.NotEqual(primeira.Id, segunda.Id);
         }
     }
 }

@@ -39,6 +39,23 @@ namespace Dalririo.Quiosque.Api.Tests
         }
 
         [Fact]
+        public async Task BancoHoras_BancoQueComecaDepoisDoPeriodo_AbreZerado()
+        {
+            var cliente = await _factory.ClienteAsync();
+            await MoverInicioBancoAsync(DateTime.Today.AddDays(-20));
+            try
+            {
+                var linhas = await cliente.GetFromJsonAsync<JsonElement>("/BancoHoras/1");
+
+                Assert.Equal("0:00", linhas.EnumerateArray().First().GetProperty("saldo").GetString());
+            }
+            finally
+            {
+                await MoverInicioBancoAsync(DateTime.Today.AddDays(-44));
+            }
+        }
+
+        [Fact]
         public async Task BancoHoras_SemExtratoLiberado_DaUmaLinhaZerada()
         {
             var cliente = await _factory.ClienteAsync();
@@ -67,6 +84,9 @@ namespace Dalririo.Quiosque.Api.Tests
             Assert.Equal(2, atual.GetProperty("periodoId").GetInt64());
             Assert.Equal(DateTime.Today.AddDays(-14), atual.GetProperty("dataInicio").GetDateTime());
         }
+
+        private Task MoverInicioBancoAsync(DateTime inicio) =>
+            _factory.ExecutarAsync($"UPDATE APO211 SET BCH_DT_BCH = {long.Parse(inicio.ToString("yyyyMMdd"))} WHERE BCH_COD_EMP = 1 AND BCH_COD_FUN = 1");
 
         private Task AlterarExtratoAsync(string valor) =>
             _factory.ExecutarAsync($"UPDATE APO108 SET VAR_VAL_VAR = {valor} WHERE VAR_COD_EMP = 1 AND VAR_NOME_VAR = 'QUIOSQUE_EXTRATOBANCOHORAS'");

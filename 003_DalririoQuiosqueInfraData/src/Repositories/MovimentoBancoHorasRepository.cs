@@ -31,6 +31,7 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
                 .Where(b => b.Funcionario.Empresa.Id == empresaId
                     && b.Funcionario.EstabelecimentoId == estabelecimentoId
                     && b.Funcionario.Matricula == funcionarioId
+                    && b.Data <= data
                     && b.DataVencimento >= data)
                 .OrderBy(b => b.Data)
                 .FirstOrDefaultAsync(cancellationToken);

@@ -77,7 +77,8 @@ namespace Dalririo.Quiosque.Domain.Contexts
                     {
                         var connectionString = new Microsoft.Data.SqlClient.SqlConnectionStringBuilder
                         {
-                            DataSource = _bancoDadosOptions.Endereco,
+                            // SQL Server takes the port after a comma: "host,1433".
+                            DataSource = _bancoDadosOptions.Porta > 0 ? $"{_bancoDadosOptions.Endereco},{_bancoDadosOptions.Porta}" : _bancoDadosOptions.Endereco,
                             InitialCatalog = _bancoDadosOptions.Nome,
                             UserID = _bancoDadosOptions.Usuario,
                             Password = _bancoDadosOptions.Senha
