@@ -101,13 +101,13 @@ namespace Dalririo.Quiosque.IO.Client.Services
             string relativePath = $"Solicitacao/{solicitacaoId}/Anexo?empresaId={empresaId}&numeroSerie={numeroSerie}";
 
             // The file goes in a part named "anexo" with its original file name. The stream is
-            // read when the request is sent.
+            // read when the request is sent and closed when the request is disposed.
             var content = new MultipartFormDataContent
             {
                 { new StreamContent(anexo.OpenReadStream()), "anexo", anexo.FileName }
             };
 
-            var request = new HttpRequestMessage(HttpMethod.Post, uri + relativePath)
+            using var request = new HttpRequestMessage(HttpMethod.Post, uri + relativePath)
             {
                 Content = content
             };
