@@ -4,5 +4,5 @@
 set -euo pipefail
 source "$(dirname "${BASH_SOURCE[0]}")/preparar.sh"
 
-cd 001_DalririoQuiosqueApi/bin/Debug/net10.0
+cd Dalririo.Quiosque.Api/bin/Debug/net10.0
 ASPNETCORE_ENVIRONMENT=Development dotnet Dalririo.Quiosque.Api.dll --urls http://127.0.0.1:5080
