@@ -4,7 +4,7 @@
 set -euo pipefail
 
 raiz="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
-esquema="$raiz/003_DalririoQuiosqueInfraData/sql/wpe-mariadb.sql"
+esquema="$raiz/Dalririo.Quiosque.Infra.Data/sql/wpe-mariadb.sql"
 dados="$raiz/stubs/wpe-dados/dados.sql"
 
 if ! command -v mariadbd >/dev/null 2>&1 && ! command -v mysqld >/dev/null 2>&1 \

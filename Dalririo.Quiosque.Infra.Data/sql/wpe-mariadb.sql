@@ -1,4 +1,4 @@
--- WPE tables and columns read and written by the EF mappings in src/Mappings, for MariaDB/MySQL.
+-- WPE tables and columns read and written by the EF mappings in Mappings, for MariaDB/MySQL.
 -- Column types follow the value converters: DateConverter -> DECIMAL(8,0) yyyyMMdd (0 = no date),
 -- TimeConverter -> DECIMAL(7,2) hours.minutes (may pass 24h and be negative), LongConverter and
 -- IntConverter -> DECIMAL(n,0), BoolToCharConverter and char enums -> CHAR(1) 'S'/'N' or the code.
