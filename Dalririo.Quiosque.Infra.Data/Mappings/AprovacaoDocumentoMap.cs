@@ -14,7 +14,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<AprovacaoDocumento> builder)
         {
-            builder.ToTable("APO225");
+            builder.ToTable(AprovacaoDocumento.NomeTabela);
 
             builder.HasKey(a => a.Id);
             builder.Property(a => a.Id).HasColumnName("ADO_COD_ADO");

@@ -13,7 +13,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<BancoHoras> builder)
         {
-            builder.ToTable("APO211");
+            builder.ToTable(BancoHoras.NomeTabela);
 
             var empresaProperty = nameof(Funcionario) + nameof(Domain.Entidades.Empresa) + nameof(Funcionario.Empresa.Id);
             var estabelecimentoProperty = nameof(Funcionario) + nameof(Funcionario.EstabelecimentoId);

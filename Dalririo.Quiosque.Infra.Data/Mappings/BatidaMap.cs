@@ -14,7 +14,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Batida> builder)
         {
-            builder.ToTable("APO204");
+            builder.ToTable(Batida.NomeTabela);
 
             var empresaProperty = nameof(Funcionario) + nameof(Funcionario.Empresa) + nameof(Domain.Entidades.Empresa.Id);
             var estabelecimentoProperty = nameof(Funcionario) + nameof(Funcionario.EstabelecimentoId);

@@ -13,7 +13,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<ConfiguracaoEmpresa> builder)
         {
-            builder.ToTable("APO101");
+            builder.ToTable(ConfiguracaoEmpresa.NomeTabela);
 
             // The company code alone is the key, so each company has exactly one configuration.
             builder.HasKey(c => c.EmpresaId);

@@ -13,7 +13,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Empresa> builder)
         {
-            builder.ToTable("EMP001");
+            builder.ToTable(Empresa.NomeTabela);
             builder.HasKey(e => e.Id);
 
             builder.Property(e => e.Id)

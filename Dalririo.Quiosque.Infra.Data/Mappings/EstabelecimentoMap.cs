@@ -13,7 +13,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Estabelecimento> builder)
         {
-            builder.ToTable("FOL102");
+            builder.ToTable(Estabelecimento.NomeTabela);
 
             var empresaIdName = nameof(Estabelecimento.EmpresaId);
             var empresaCabecalhoIdName = nameof(Estabelecimento.EmpresaCabecalhoId);

@@ -12,7 +12,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<EventoFolha> builder)
         {
-            builder.ToTable("FOL002");
+            builder.ToTable(EventoFolha.NomeTabela);
 
             builder.Property(e => e.EmpresaId)
                 .HasColumnName("EVE_COD_EMP")

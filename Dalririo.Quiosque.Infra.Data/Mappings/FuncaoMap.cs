@@ -13,7 +13,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Funcao> builder)
         {
-            builder.ToTable("FOL007");
+            builder.ToTable(Funcao.NomeTabela);
 
             builder.HasKey(f => new { f.Codigo, f.Sequencia });
 

@@ -11,7 +11,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<FuncionarioConfiguracao> builder)
         {
-            builder.ToTable("APO201");
+            builder.ToTable(FuncionarioConfiguracao.NomeTabela);
 
             // Property names are built as navigation plus key name, e.g. "FuncionarioEmpresaId".
             // They must follow the same order as Funcionario's key: company, establishment,

@@ -12,7 +12,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Funcionario> builder)
         {
-            builder.ToTable("FOL201");
+            builder.ToTable(Funcionario.NomeTabela);
 
             // The company id is the property "EmpresaId". It is shared by the key, the Empresa
             // relation and the department, section and sector relations.

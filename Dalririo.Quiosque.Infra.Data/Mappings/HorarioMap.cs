@@ -12,7 +12,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Horario> builder)
         {
-            builder.ToTable("FOL103");
+            builder.ToTable(Horario.NomeTabela);
 
             // Composite key: EmpresaId must be set before an insert or lookup, because Id alone
             // does not identify a row.

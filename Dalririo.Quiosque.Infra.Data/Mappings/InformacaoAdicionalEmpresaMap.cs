@@ -12,7 +12,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<InformacaoAdicionalEmpresa> builder)
         {
-            builder.ToTable("EMP002");
+            builder.ToTable(InformacaoAdicionalEmpresa.NomeTabela);
 
             // Shadow property name built from nameof, so renaming Empresa or Empresa.Id renames it
             // too and must still match the foreign key below.

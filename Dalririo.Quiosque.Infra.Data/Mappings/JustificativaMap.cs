@@ -14,7 +14,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Justificativa> builder)
         {
-            builder.ToTable("APO223");
+            builder.ToTable(Justificativa.NomeTabela);
 
             // These names must match the ones in MarcacaoMap and in the foreign key below, or EF
             // creates extra shadow columns.

@@ -12,7 +12,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Licenca> builder)
         {
-            builder.ToTable("APO902");
+            builder.ToTable(Licenca.NomeTabela);
 
             builder.HasNoKey();
 

@@ -11,7 +11,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Local> builder)
         {
-            builder.ToTable("FOL105");
+            builder.ToTable(Local.NomeTabela);
 
             const string TIPO = "Tipo";
 

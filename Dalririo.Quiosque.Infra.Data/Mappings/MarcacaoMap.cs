@@ -14,7 +14,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Marcacao> builder)
         {
-            builder.ToTable("APO216");
+            builder.ToTable(Marcacao.NomeTabela);
 
             var empresaId = nameof(Funcionario) + nameof(Empresa) + nameof(Empresa.Id);
             var estabelecimentoId = nameof(Funcionario) + "EstabelecimentoId";

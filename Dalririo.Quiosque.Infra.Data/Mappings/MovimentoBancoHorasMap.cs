@@ -13,7 +13,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<MovimentoBancoHoras> builder)
         {
-            builder.ToTable("APO214");
+            builder.ToTable(MovimentoBancoHoras.NomeTabela);
 
             // The names join navigation and key name, e.g. "Funcionario" + "EmpresaId" gives
             // "FuncionarioEmpresaId", so the relationship below picks them up as its foreign key

@@ -12,7 +12,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<MovimentoCartaoFolha> builder)
         {
-            builder.ToTable("FOL222");
+            builder.ToTable(MovimentoCartaoFolha.NomeTabela);
 
             builder.Property(m => m.EmpresaId).HasColumnName("MCF_COD_EMP");
             builder.Property(m => m.EstabelecimentoId).HasColumnName("MCF_COD_EST");

@@ -11,7 +11,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<MovimentoFolha> builder)
         {
-            builder.ToTable("FOL221");
+            builder.ToTable(MovimentoFolha.NomeTabela);
 
             builder.Property(m => m.EmpresaId).HasColumnName("MFO_COD_EMP");
             builder.Property(m => m.EstabelecimentoId).HasColumnName("MFO_COD_EST");

@@ -13,7 +13,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<MovimentoFolhaStatus> builder)
         {
-            builder.ToTable("FOL244");
+            builder.ToTable(MovimentoFolhaStatus.NomeTabela);
 
             // Declared by name with explicit types so the key and foreign key below resolve to
             // these columns.

@@ -13,7 +13,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Movimento> builder)
         {
-            builder.ToTable("APO205");
+            builder.ToTable(Movimento.NomeTabela);
 
             // Shadow property names are built by concatenating navigation and member names, so
             // renaming those members renames the properties; the FK and key calls below must use

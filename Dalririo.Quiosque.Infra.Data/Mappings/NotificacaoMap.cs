@@ -13,7 +13,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Notificacao> builder)
         {
-            builder.ToTable("NOTIFICACAO");
+            builder.ToTable(Notificacao.NomeTabela);
 
             builder.HasKey(n => n.Id);
 

@@ -13,7 +13,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Periodo> builder)
         {
-            builder.ToTable("APO191");
+            builder.ToTable(Periodo.NomeTabela);
 
             // Shadow property used both as key part and, by name convention, as the foreign key to
             // the company.

@@ -14,7 +14,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Situacao> builder)
         {
-            builder.ToTable("APO002");
+            builder.ToTable(Situacao.NomeTabela);
             builder.HasKey(s => s.Id);
 
             builder.Property(s => s.Id)

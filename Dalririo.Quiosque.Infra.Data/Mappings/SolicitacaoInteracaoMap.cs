@@ -15,7 +15,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<SolicitacaoInteracao> builder)
         {
-            builder.ToTable("APO228");
+            builder.ToTable(SolicitacaoInteracao.NomeTabela);
             builder.HasKey(s => s.Id);
 
             // No converter, unlike other id columns, so this key uses the provider's native type.

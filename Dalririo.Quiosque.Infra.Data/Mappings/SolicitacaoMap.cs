@@ -16,7 +16,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Solicitacao> builder)
         {
-            builder.ToTable("APO227");
+            builder.ToTable(Solicitacao.NomeTabela);
             builder.HasKey(s => s.Id);
 
             builder.Property(s => s.Id).HasColumnName("SFU_COD_SFU");

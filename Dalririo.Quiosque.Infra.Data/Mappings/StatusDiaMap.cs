@@ -11,7 +11,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<StatusDia> builder)
         {
-            builder.ToTable("APO218");
+            builder.ToTable(StatusDia.NomeTabela);
             
             // Shadow property names join navigation and key names, so a rename on either side
             // changes the CLR-side key and the foreign keys below together.

@@ -9,7 +9,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<Tributo> builder)
         {
-            builder.ToTable("FOL003");
+            builder.ToTable(Tributo.NomeTabela);
 
             // One row per tax period, so a period appearing twice cannot be stored.
             builder.HasKey(t => t.PeriodoTributo);

@@ -9,7 +9,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<VariavelDinamica> builder)
         {
-            builder.ToTable("APO108");
+            builder.ToTable(VariavelDinamica.NomeTabela);
 
             // A variable name is unique within a company, so the same name may hold different
             // values per company.
