@@ -14,7 +14,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
     {
         public void Configure(EntityTypeBuilder<AprovacaoDocumentoInteracao> builder)
         {
-            builder.ToTable("APO226");
+            builder.ToTable(AprovacaoDocumentoInteracao.NomeTabela);
 
             builder.HasKey(a => a.Id);
 
@@ -39,7 +39,7 @@ namespace Dalririo.Quiosque.Infra.Data.Mappings
 
             builder
                 .Property(a => a.Hora)
-                .HasColumnName(("ADI_HORA_ADI"))
+                .HasColumnName("ADI_HORA_ADI")
                 .HasConversion(new TimeConverter());
 
             builder

@@ -60,14 +60,14 @@ namespace Dalririo.Quiosque.Infra.Data.Repositories
         /// <summary>
         /// Both bounds are inclusive. The employee is matched on Matricula, not on an entity key.
         /// </summary>
-        public Task<List<MovimentoBancoHoras>> BuscarMovimentosPeriodo(long empresaId, long estabelecimentoId, long funcionarioId, DateTime dataInício, DateTime dataFim, CancellationToken cancellationToken = new())
+        public Task<List<MovimentoBancoHoras>> BuscarMovimentosPeriodo(long empresaId, long estabelecimentoId, long funcionarioId, DateTime dataInicio, DateTime dataFim, CancellationToken cancellationToken = new())
         {
             return _context
                 .Set<MovimentoBancoHoras>()
                 .Where(m => m.Funcionario.Empresa.Id == empresaId
                     && m.Funcionario.EstabelecimentoId == estabelecimentoId
                     && m.Funcionario.Matricula == funcionarioId
-                    && m.Data >= dataInício
+                    && m.Data >= dataInicio
                     && m.Data <= dataFim)
                 .ToListAsync(cancellationToken);
         }
