@@ -63,9 +63,9 @@ namespace SolvaLio.CrossCutting.Criptografia
                     return reader.ReadToEnd();
                 }
             }
-            catch (Exception dd)
+            catch (Exception ex)
             {
-                throw new CryptographicException("Dados Incorretos", dd);
+                throw new CryptographicException("Dados Incorretos", ex);
             }
         }
 
@@ -112,8 +112,7 @@ namespace SolvaLio.CrossCutting.Criptografia
             var algoritmo = new TripleDESCryptoServiceProvider { Mode = CipherMode.ECB };
             using (var provider = new MD5CryptoServiceProvider())
             {
-                var hash = provider.ComputeHash(Encoding.ASCII.GetBytes(chave));
-                algoritmo.Key = hash;
+                algoritmo.Key = provider.ComputeHash(Encoding.ASCII.GetBytes(chave));
             }
             return algoritmo;
         }
