@@ -43,12 +43,12 @@ namespace SolvaLio.CrossCutting.MailTemplate
             // Every piece between separators is looked up as a whole key, so "Hi ||Name||!" with
             // Name=Bo becomes "Hi Bo!". Keys are matched case-sensitively by the default comparer.
             // Empty pieces, such as those from "||||", are dropped.
-            var resultString = (await streamReader.ReadToEndAsync()).Split(GetSeparatorChar(), StringSplitOptions.RemoveEmptyEntries)
+            var pieces = (await streamReader.ReadToEndAsync()).Split(GetSeparatorChar(), StringSplitOptions.RemoveEmptyEntries)
                 .Select(s => templateData.TryGetValue(s, out var value) ? value : s);
 
             // A piece with no matching key is kept as it stands, but the separators are never put
             // back.
-            return string.Concat(resultString);
+            return string.Concat(pieces);
         }
 
         /// <summary>

@@ -24,10 +24,8 @@ namespace SolvaLio.CrossCutting.MailTemplate.Options
         {
             // Only public instance properties are read; a null property value becomes a null
             // entry.
-            var propertyDictionary = GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+            return GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
                 .ToDictionary(p => p.Name, p => p.GetValue(this)?.ToString());
-
-            return propertyDictionary;
         }
 
         #endregion       
