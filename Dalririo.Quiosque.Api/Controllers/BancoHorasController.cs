@@ -13,9 +13,6 @@ namespace Dalririo.Quiosque.Api.Controllers
     [ApiController]
     [Route("[controller]")]
     [Authorize(Roles = "User")]
-    /// <summary>
-    /// BancoHorasController
-    /// </summary>
     public class BancoHorasController : ControllerBase
     {
         private readonly ISender _sender;

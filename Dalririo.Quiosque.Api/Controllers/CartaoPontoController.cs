@@ -13,9 +13,6 @@ namespace Dalririo.Quiosque.Api.Controllers
     [ApiController]
     [Route("[controller]")]
     [Authorize(Roles = "User")]
-    /// <summary>
-    /// CartaoPontoController
-    /// </summary>
     public class CartaoPontoController : ControllerBase
     {
         private readonly ISender _sender;

@@ -1,4 +1,3 @@
-using Dalririo.Quiosque.Api.Controllers;
 using System;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;

@@ -2,7 +2,6 @@ using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using System.Threading.Tasks;
-using Dalririo.Quiosque.Api.Controllers;
 using Dalririo.Quiosque.Domain.DTO;
 
 namespace Dalririo.Quiosque.Api.Controllers

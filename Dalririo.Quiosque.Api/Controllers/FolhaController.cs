@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Authorization;
-using Dalririo.Quiosque.Api.Controllers;
 using Dalririo.Quiosque.Domain.DTO;
 using Microsoft.AspNetCore.Mvc;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using Dalririo.Quiosque.Api.Controllers;
 using Dalririo.Quiosque.Domain.DTO;
 using Dalririo.Quiosque.Domain.Options;
 using MediatR;
@@ -67,8 +66,8 @@ namespace Dalririo.Quiosque.Api.Controllers
             // A non-blank fileName switches this GET from listing attachments to downloading one.
             if (!string.IsNullOrWhiteSpace(fileName))
             {
-                var baixarPdfCommand = new BaixarAnexoJustificativaCommand(justificativaId, fileName);
-                var result = await _sender.Send(baixarPdfCommand);
+                var baixarCommand = new BaixarAnexoJustificativaCommand(justificativaId, fileName);
+                var result = await _sender.Send(baixarCommand);
 
                 // In cloud mode the bytes are returned from memory, and caminhoCompleto is passed
                 // as the content-type argument of File.

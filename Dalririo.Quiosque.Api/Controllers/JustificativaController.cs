@@ -1,4 +1,3 @@
-using Dalririo.Quiosque.Api.Controllers;
 using Dalririo.Quiosque.Domain.DTO;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;

@@ -33,9 +33,7 @@ namespace Dalririo.Quiosque.Api.Controllers
         [ProducesResponseType(typeof(DateTimeOffset), 200)]
         public DateTimeOffset BuscarDataAtual()
         {
-            var dataAtual = DateTimeOffset.Now;
-
-            return dataAtual;
+            return DateTimeOffset.Now;
         }
 
         /// <summary>

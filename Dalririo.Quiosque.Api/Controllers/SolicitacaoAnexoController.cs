@@ -73,26 +73,26 @@ namespace Dalririo.Quiosque.Api.Controllers
             {
                 var baixarCommand = new BaixarAnexoSolicitacaoCommand(solicitacaoId, fileName);
 
-                (byte[] Bytes, string FileName) = await _sender.Send(baixarCommand);
+                (byte[] arquivo, string caminhoArquivo) = await _sender.Send(baixarCommand);
 
-                // In cloud mode the handler's Bytes are the content and its FileName is passed as
-                // the content type, with the requested name used for the download.
+                // In cloud mode the handler's arquivo is the content and its caminhoArquivo is
+                // passed as the content type, with the requested name used for the download.
                 if (_integracaoOptions.DalririoCloud)
                 {
-                    return File(Bytes, FileName, fileName);
+                    return File(arquivo, caminhoArquivo, fileName);
                 }
 
-                // Otherwise FileName is treated as a path on disk and the content type is guessed
-                // from its extension.
+                // Otherwise caminhoArquivo is treated as a path on disk and the content type is
+                // guessed from its extension.
                 var provider = new FileExtensionContentTypeProvider();
 
-                if (!provider.TryGetContentType(FileName, out string contentType))
+                if (!provider.TryGetContentType(caminhoArquivo, out string contentType))
                 {
                     contentType = "application/octet-stream";
                 }
                 
                 // PhysicalFile needs an absolute path, so the handler must return one here.
-                return PhysicalFile(FileName, contentType);
+                return PhysicalFile(caminhoArquivo, contentType);
             }
             
             var command = new BuscarAnexosSolicitacaoCommand(solicitacaoId);
