@@ -38,9 +38,7 @@ namespace Dalririo.Quiosque.Domain
             // serviços (services)
             AddServices(services, environment);
 
-            var builder = new QuiosqueAppBuilder(services);
-
-            return builder;
+            return new QuiosqueAppBuilder(services);
         }
 
         public static IQuiosqueServiceBuilder AddConfigurationWriter<T>(
@@ -83,11 +81,11 @@ namespace Dalririo.Quiosque.Domain
 
         private static void AddOptions(IServiceCollection services, IConfiguration configuration)
         {
-            services.Configure<BancoDadosOptions>(configuration.GetSection("BancoDados"));
-            services.Configure<IntegracaoOptions>(configuration.GetSection("Integracao"));
-            services.Configure<EmailOptions>(configuration.GetSection("EmailConfiguracao"));
-            services.Configure<AdminOptions>(configuration.GetSection("Admin"));
-            services.Configure<BaseUrlOptions>(configuration.GetSection("BaseUrl"));
+            services.Configure<BancoDadosOptions>(configuration.GetSection(BancoDadosOptions.BancoDados));
+            services.Configure<IntegracaoOptions>(configuration.GetSection(IntegracaoOptions.Integracao));
+            services.Configure<EmailOptions>(configuration.GetSection(EmailOptions.Email));
+            services.Configure<AdminOptions>(configuration.GetSection(AdminOptions.Admin));
+            services.Configure<BaseUrlOptions>(configuration.GetSection(BaseUrlOptions.BaseUrl));
 
             services
                 .AddOptions<AnexoOptions>()

@@ -53,7 +53,7 @@ namespace Dalririo.Quiosque.Domain.Handlers
 
         public async Task<Unit> Handle(AlterarSenhaAdminCommand request, CancellationToken cancellationToken)
         {
-            await _configurationWriter.WriteAsync("Admin", new AdminOptions
+            await _configurationWriter.WriteAsync(AdminOptions.Admin, new AdminOptions
             {
                 Email = _adminOptions.Email,
                 Usuario = _adminOptions.Usuario,
@@ -88,7 +88,7 @@ namespace Dalririo.Quiosque.Domain.Handlers
                 throw new NotFoundException(Strings.CodigoInvalidoSoliciteRecuperacaoDeSenhaNovamente);
             }
 
-            await _configurationWriter.WriteAsync("Admin", new AdminOptions
+            await _configurationWriter.WriteAsync(AdminOptions.Admin, new AdminOptions
             {
                 Email = _adminOptions.Email,
                 Usuario = _adminOptions.Usuario,

@@ -77,7 +77,7 @@ namespace Dalririo.Quiosque.Domain.Handlers
             // field left out of the request is written as its default, not kept.
             var configObject = new Dictionary<string, object>
             {
-                ["BancoDados"] = new BancoDadosOptions
+                [BancoDadosOptions.BancoDados] = new BancoDadosOptions
                 {
                     Endereco = request.BancoDados.Endereco,
                     Nome = request.BancoDados.Nome,
@@ -87,14 +87,14 @@ namespace Dalririo.Quiosque.Domain.Handlers
                     Tipo = request.BancoDados.Tipo,
                     Odbc = request.BancoDados.Odbc,
                 },
-                ["Integracao"] = new IntegracaoOptions
+                [IntegracaoOptions.Integracao] = new IntegracaoOptions
                 {
                     LocalGravacaoLog = request.Integracao.LocalGravacaoLog,
                     GravarLog = request.Integracao.GravarLog,
                     LocalInstalacao = request.Integracao.LocalInstalacao,
                     DalririoCloud = request.Integracao.DalririoCloud,
                 },
-                ["EmailConfiguracao"] = new EmailOptions
+                [EmailOptions.Email] = new EmailOptions
                 {
                     Endereco = request.Email.Endereco,
                     Usuario = request.Email.Usuario,
@@ -103,13 +103,13 @@ namespace Dalririo.Quiosque.Domain.Handlers
                     Porta = request.Email.Porta,
                     Ssl = request.Email.Ssl
                 },
-                ["Admin"] = new AdminOptions
+                [AdminOptions.Admin] = new AdminOptions
                 {
                     Email = request.EmailAdmin,
                     Usuario = _adminOptions.Usuario,
                     Senha = _adminOptions.Senha
                 },
-                ["BaseUrl"] = new BaseUrlOptions()
+                [BaseUrlOptions.BaseUrl] = new BaseUrlOptions()
                 {
                     UrlApi = request.BaseUrl.UrlApi,
                     UrlAplicacao = request.BaseUrl.UrlAplicacao
