@@ -1,4 +1,5 @@
 using Dalririo.Quiosque.Domain.DTO;
+using Dalririo.Quiosque.Domain.Enumerators;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
@@ -12,7 +13,7 @@ namespace Dalririo.Quiosque.Api.Controllers
     /// </summary>
     [ApiController]
     [Route("[controller]")]
-    [Authorize(Roles = "User")]
+    [Authorize(Roles = WpeRoles.User)]
     public class CartaoPontoController : ControllerBase
     {
         private readonly ISender _sender;

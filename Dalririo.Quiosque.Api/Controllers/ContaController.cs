@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Authorization;
 using MediatR;
 using Dalririo.Quiosque.Domain.DTO;
+using Dalririo.Quiosque.Domain.Enumerators;
 
 namespace Dalririo.Quiosque.Api.Controllers
 {
@@ -13,7 +14,7 @@ namespace Dalririo.Quiosque.Api.Controllers
     /// </summary>
     [ApiController]
     [Route("[controller]")]
-    [Authorize(Roles = "User")]
+    [Authorize(Roles = WpeRoles.User)]
     public class ContaController : ControllerBase
     {
         private readonly ISender _sender;

@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using System.Threading.Tasks;
 using Dalririo.Quiosque.Domain.DTO;
+using Dalririo.Quiosque.Domain.Enumerators;
 
 namespace Dalririo.Quiosque.Api.Controllers
 {
@@ -12,7 +13,7 @@ namespace Dalririo.Quiosque.Api.Controllers
     /// </summary>
     [ApiController]
     [Route("Folha/{periodoId}/{tipoMovimento}/Aprovacao")]
-    [Authorize(Roles = "User")]
+    [Authorize(Roles = WpeRoles.User)]
     public class FolhaAprovacaoController : ControllerBase
     {
         private readonly ISender _sender;

@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Authorization;
 using Dalririo.Quiosque.Domain.DTO;
+using Dalririo.Quiosque.Domain.Enumerators;
 using Microsoft.AspNetCore.Mvc;
 using System.Threading.Tasks;
 using MediatR;
@@ -13,7 +14,7 @@ namespace Dalririo.Quiosque.Api.Controllers
     /// </summary>
     [ApiController]
     [Route("[controller]")]
-    [Authorize(Roles = "User")]
+    [Authorize(Roles = WpeRoles.User)]
     public class FolhaController : ControllerBase
     {
         private readonly ISender _sender;

@@ -1,4 +1,5 @@
 using Dalririo.Quiosque.Domain.DTO;
+using Dalririo.Quiosque.Domain.Enumerators;
 using Dalririo.Quiosque.Domain.Options;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
@@ -17,7 +18,7 @@ namespace Dalririo.Quiosque.Api.Controllers
     /// </summary>
     [ApiController]
     [Route("Justificativa/{justificativaId}/Anexo")]
-    [Authorize(Roles = "User")]
+    [Authorize(Roles = WpeRoles.User)]
     public class JustificativaAnexoController : ControllerBase
     {
         private readonly ISender _sender;

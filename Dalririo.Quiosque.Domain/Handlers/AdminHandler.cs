@@ -1,4 +1,5 @@
 using Dalririo.Quiosque.Domain.DTO;
+using Dalririo.Quiosque.Domain.Enumerators;
 using Dalririo.Quiosque.Domain.Exceptions;
 using Dalririo.Quiosque.Domain.Interfaces;
 using Dalririo.Quiosque.Domain.Interfaces.Services;
@@ -47,7 +48,7 @@ namespace Dalririo.Quiosque.Domain.Handlers
                 throw new UnauthorizedException(Strings.UsuarioEOuSenhaIncorretos);
             }
 
-            var token = await _usuarioService.LoginAsync(request.Usuario, new[] { new Claim(ClaimTypes.Role, "Admin") }, cancellationToken);
+            var token = await _usuarioService.LoginAsync(request.Usuario, new[] { new Claim(ClaimTypes.Role, WpeRoles.Admin) }, cancellationToken);
             return new Result<string>(true, token, null);
         }
 

@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Dalririo.Quiosque.Domain.DTO;
+using Dalririo.Quiosque.Domain.Enumerators;
 using Dalririo.Quiosque.Domain.Exceptions;
 using Dalririo.Quiosque.Domain.Extensions;
 using Dalririo.Quiosque.Domain.Interfaces;
@@ -87,12 +88,12 @@ namespace Dalririo.Quiosque.Domain.Handlers
             // read through the user service.
             var accessToken = await _usuarioService.LoginAsync(cpf.ToString(), new[]
                 {
-                new Claim("http://schemas.microsoft.com/ws/2008/06/identity/claims/role", "User"),
-                new Claim("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/name", funcionario.Nome),
-                new Claim("EmpresaId", funcionario.Empresa.Id.ToString()),
-                new Claim("EstabelecimentoId", funcionario.EstabelecimentoId.ToString()),
-                new Claim("Matricula", funcionario.Matricula.ToString()),
-                new Claim("PIS", funcionario.Pis.Numero.ToString())
+                new Claim(ClaimTypes.Role, WpeRoles.User),
+                new Claim(ClaimTypes.Name, funcionario.Nome),
+                new Claim(WpeClaimTypes.EmpresaId, funcionario.Empresa.Id.ToString()),
+                new Claim(WpeClaimTypes.EstabelecimentoId, funcionario.EstabelecimentoId.ToString()),
+                new Claim(WpeClaimTypes.Matricula, funcionario.Matricula.ToString()),
+                new Claim(WpeClaimTypes.Pis, funcionario.Pis.Numero.ToString())
                 },
                 cancellationToken
             );

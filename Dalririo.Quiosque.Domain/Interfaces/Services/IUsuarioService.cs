@@ -1,3 +1,4 @@
+using Dalririo.Quiosque.Domain.Enumerators;
 using Dalririo.Quiosque.Domain.Exceptions;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,14 +30,14 @@ namespace Dalririo.Quiosque.Domain.Interfaces.Services
         /// Throws UnauthorizedException when the claim is missing; a present but non-numeric value
         /// makes long.Parse throw FormatException instead.
         /// </summary>
-        internal long EmpresaId => long.Parse(BuscarClaims().FirstOrDefault(c => c.Type == "EmpresaId")?.Value ?? throw new UnauthorizedException("Usuário inválido"));
+        internal long EmpresaId => long.Parse(BuscarClaims().FirstOrDefault(c => c.Type == WpeClaimTypes.EmpresaId)?.Value ?? throw new UnauthorizedException("Usuário inválido"));
 
-        internal long EstabelecimentoId => long.Parse(BuscarClaims().FirstOrDefault(c => c.Type == "EstabelecimentoId")?.Value ?? throw new UnauthorizedException("Usuário inválido"));
+        internal long EstabelecimentoId => long.Parse(BuscarClaims().FirstOrDefault(c => c.Type == WpeClaimTypes.EstabelecimentoId)?.Value ?? throw new UnauthorizedException("Usuário inválido"));
 
         /// <summary>
         /// Reads the "Matricula" claim, not one named FuncionarioId.
         /// </summary>
-        internal long FuncionarioId => long.Parse(BuscarClaims().FirstOrDefault(c => c.Type == "Matricula")?.Value ?? throw new UnauthorizedException("Usuário inválido"));
+        internal long FuncionarioId => long.Parse(BuscarClaims().FirstOrDefault(c => c.Type == WpeClaimTypes.Matricula)?.Value ?? throw new UnauthorizedException("Usuário inválido"));
 
         /// <summary>
         /// True only when a role claim matches the given value exactly, with case-sensitive
