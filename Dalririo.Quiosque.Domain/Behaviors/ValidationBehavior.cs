@@ -15,9 +15,9 @@ namespace Dalririo.Quiosque.Domain.Behaviors
     {
         private readonly IEnumerable<IValidator<TRequest>> _validators;
 
-        public ValidationBehavior(IEnumerable<IValidator<TRequest>> validator)
+        public ValidationBehavior(IEnumerable<IValidator<TRequest>> validators)
         {
-            _validators = validator;
+            _validators = validators;
         }
 
         /// <summary>

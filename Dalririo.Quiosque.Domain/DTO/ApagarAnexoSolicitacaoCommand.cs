@@ -4,12 +4,9 @@ namespace Dalririo.Quiosque.Domain.DTO
 {
 	public class ApagarAnexoSolicitacaoCommand : IRequest, ISolicitacaoIdCommand
 	{
-		/// <summary>
-		/// The parameter named justificativaId is stored as SolicitacaoId.
-		/// </summary>
-		public ApagarAnexoSolicitacaoCommand(long justificativaId, string fileName)
+		public ApagarAnexoSolicitacaoCommand(long solicitacaoId, string fileName)
 		{
-			SolicitacaoId = justificativaId;
+			SolicitacaoId = solicitacaoId;
 			FileName = fileName;
 		}
 		

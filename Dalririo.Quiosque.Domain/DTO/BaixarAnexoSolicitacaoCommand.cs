@@ -4,12 +4,9 @@ namespace Dalririo.Quiosque.Domain.DTO
 {
 	public class BaixarAnexoSolicitacaoCommand : IRequest<(byte[], string)>, ISolicitacaoIdCommand
 	{
-		/// <summary>
-		/// The parameter named justificativaId is stored as SolicitacaoId.
-		/// </summary>
-		public BaixarAnexoSolicitacaoCommand(long justificativaId, string fileName)
+		public BaixarAnexoSolicitacaoCommand(long solicitacaoId, string fileName)
 		{
-			SolicitacaoId = justificativaId;
+			SolicitacaoId = solicitacaoId;
 			FileName = fileName;
 		}
 		

@@ -5,12 +5,9 @@ namespace Dalririo.Quiosque.Domain.DTO
 {
 	public class BuscarAnexosSolicitacaoCommand : IRequest<IEnumerable<AnexoViewModel>>, ISolicitacaoIdCommand
 	{
-		/// <summary>
-		/// The parameter named justificativaId is stored as SolicitacaoId.
-		/// </summary>
-		public BuscarAnexosSolicitacaoCommand(long justificativaId)
+		public BuscarAnexosSolicitacaoCommand(long solicitacaoId)
 		{
-			SolicitacaoId = justificativaId;
+			SolicitacaoId = solicitacaoId;
 		}
 		
 		public long SolicitacaoId { get; }

@@ -9,16 +9,16 @@ namespace Dalririo.Quiosque.Domain.Extensions
 
         public static string AsReadable(this FileInfo fileInfo)
         {
-            double lenghtDouble = fileInfo.Length;
+            double tamanho = fileInfo.Length;
             int degrau = 0;
 
-            while (lenghtDouble > TamanhoKb)
+            while (tamanho > TamanhoKb)
             {
                 degrau++;
-                lenghtDouble /= TamanhoKb;
+                tamanho /= TamanhoKb;
             }
 
-            return $"{lenghtDouble:F1}".TrimEnd('0').TrimEnd('.', ',') + " " + _siglas[degrau];
+            return $"{tamanho:F1}".TrimEnd('0').TrimEnd('.', ',') + " " + _siglas[degrau];
         }
     }
 }

@@ -41,8 +41,8 @@ namespace Dalririo.Quiosque.Domain.Handlers
             
             // When the company variable does not enable the statement, the caller gets a single
             // row with a zero balance and no query for the employee runs.
-            var (permitirConsulta, viewModel) = await PermitirConsulta(empresaId, cancellationToken);
-            if (permitirConsulta)
+            var (consultaNaoPermitida, viewModel) = await ConsultaNaoPermitida(empresaId, cancellationToken);
+            if (consultaNaoPermitida)
                 return viewModel;
 
             var estabelecimentoId = _usuarioService.EstabelecimentoId;
@@ -81,14 +81,14 @@ namespace Dalririo.Quiosque.Domain.Handlers
                 // Positive times add to credit. Zero and negative times add to debit, so debit
                 // stays zero or negative.
                 var (creditoTotal, debitoTotal) = movimentosPeriodo
-                    .Aggregate((tempo: 0.0, tempo2: 0.0), (tempo, movimento) =>
+                    .Aggregate((credito: 0.0, debito: 0.0), (total, movimento) =>
                     {
                         if (movimento.Tempo > TimeSpan.Zero)
-                            tempo.tempo += movimento.Tempo.TotalMinutes;
+                            total.credito += movimento.Tempo.TotalMinutes;
                         else
-                            tempo.tempo2 += movimento.Tempo.TotalMinutes;
+                            total.debito += movimento.Tempo.TotalMinutes;
 
-                        return tempo;
+                        return total;
                     });
 
                 // Debit is already negative, so adding both gives the net change. Example: 480
@@ -111,12 +111,12 @@ namespace Dalririo.Quiosque.Domain.Handlers
         /// The flag is true when the statement is not enabled, meaning the caller should return the
         /// ready zero-balance list.
         /// </summary>
-        private async Task<(bool, List<BancoHorasViewModel>)> PermitirConsulta(
+        private async Task<(bool, List<BancoHorasViewModel>)> ConsultaNaoPermitida(
             long empresaId, 
             CancellationToken cancellationToken
         )
         {
-            var extratoPontoVariavel = (await _variavelDinamicaRepository
+            var extratoBancoHoras = (await _variavelDinamicaRepository
                 .BuscarVariavelAsync(empresaId, "QUIOSQUE_EXTRATOBANCOHORAS", cancellationToken))?
                 .ValorVariavel;
             
@@ -131,7 +131,7 @@ namespace Dalririo.Quiosque.Domain.Handlers
 
             // Only an exact "S" enables the statement. A missing variable, with its value null, or
             // any other text, disables it.
-            return (extratoPontoVariavel != "S", viewModel);
+            return (extratoBancoHoras != "S", viewModel);
         }
     }
 }

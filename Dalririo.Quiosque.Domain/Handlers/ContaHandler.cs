@@ -111,13 +111,13 @@ namespace Dalririo.Quiosque.Domain.Handlers
             {
                 // The recovery token is keyed by the tax ID as text; the validate and reset
                 // handlers parse that text back into a number.
-                var gToken = await _usuarioService.SolicitarRecuperacaoSenhaAsync(funcionario.Cpf.ToString(), cancellationToken);
+                var token = await _usuarioService.SolicitarRecuperacaoSenhaAsync(funcionario.Cpf.ToString(), cancellationToken);
 
                 var assunto = "Restaurar senha";
                 // Only the first word of the name is used, lowercased and then title-cased: "MARIA
                 // SILVA" becomes "Maria".
                 var nomeFuncionario = funcionario.Nome.Split(' ')[0].ToLower().ToTitleCase();
-                var link = $"{_baseUrlOptions.UrlAplicacao}/#/conta/nova-senha/{gToken}";
+                var link = $"{_baseUrlOptions.UrlAplicacao}/#/conta/nova-senha/{token}";
 
                 _logger.LogWarning("Envio e-mail: Solicitação de recuperação de senha");
 
@@ -190,11 +190,11 @@ namespace Dalririo.Quiosque.Domain.Handlers
                 {
                     // Reuses the password-recovery token store; only the link path differs,
                     // pointing to the new-user page.
-                    var gToken = await _usuarioService.SolicitarRecuperacaoSenhaAsync(funcionario.Cpf.ToString(), cancellationToken);
+                    var token = await _usuarioService.SolicitarRecuperacaoSenhaAsync(funcionario.Cpf.ToString(), cancellationToken);
 
                     var assunto = "Novo usuário";
                     var nomeFuncionario = funcionario.Nome.Split(' ')[0].ToLower().ToTitleCase();
-                    var link = $"{_baseUrlOptions.UrlAplicacao}/#/conta/novo-usuario/{gToken}";
+                    var link = $"{_baseUrlOptions.UrlAplicacao}/#/conta/novo-usuario/{token}";
 
                     _logger.LogWarning("Envio e-mail: Novo usuário");
 

@@ -12,9 +12,9 @@ namespace Dalririo.Quiosque.Domain.Handlers
             if (minutes < 0)
                 minutes *= -1;
 
-            var hours = (long)minutes / 60;
-            var minuts = minutes % 60;
-            return $"{sinal}{hours}:{minuts.ToString("00")}";
+            var horas = (long)minutes / 60;
+            var minutos = minutes % 60;
+            return $"{sinal}{horas}:{minutos.ToString("00")}";
         }
 
         /// <summary>
