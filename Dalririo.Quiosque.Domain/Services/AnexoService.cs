@@ -34,7 +34,7 @@ namespace Dalririo.Quiosque.Domain.Services
         /// <summary>
         /// These values are also folder names on disk, so renaming them orphans stored files.
         /// </summary>
-        public const string TipoJustifitivaAnexo = "Justificativas";
+        public const string TipoJustificativaAnexo = "Justificativas";
         public const string TipoSolicitacaoAnexo = "Solicitacoes";
 
         public AnexoService(
@@ -78,7 +78,7 @@ namespace Dalririo.Quiosque.Domain.Services
             if (!int.TryParse(BuscarNumeroSerieCloud(), out var serieCloud))
                 throw new Exception("Número de série inválido! Devido a esta exceção, não será possível efetuar o upload do arquivo.");
 
-            if (tipoAnexo == TipoJustifitivaAnexo)
+            if (tipoAnexo == TipoJustificativaAnexo)
             {
                 var service = new IO.Client.Services.JustificativaAnexoService(_httpClient);
                 await service.EnviarArquivoAsync(id, _usuarioService.EmpresaId, serieCloud, formFile, cancellationToken);
@@ -95,8 +95,7 @@ namespace Dalririo.Quiosque.Domain.Services
         /// </summary>
         private string BuscarNumeroSerieCloud()
         {
-            var localInstalacao = _integracaoOptions.LocalInstalacao;
-            return new Regex(@"\d+").Match(localInstalacao ?? string.Empty).Value;
+            return new Regex(@"\d+").Match(_integracaoOptions.LocalInstalacao ?? string.Empty).Value;
         }
 
         public Task ApagarArquivoAsync(string tipoAnexo, long id, string fileName, CancellationToken cancellationToken = default)
@@ -129,7 +128,7 @@ namespace Dalririo.Quiosque.Domain.Services
             if (!int.TryParse(BuscarNumeroSerieCloud(), out var serieCloud))
                 throw new Exception("Número de série inválido! Devido a esta exceção, não será possível excluir o arquivo.");
 
-            if (tipoAnexo == TipoJustifitivaAnexo)
+            if (tipoAnexo == TipoJustificativaAnexo)
             {
                 var service = new IO.Client.Services.JustificativaAnexoService(_httpClient);
                 await service.ApagarArquivoAsync(id, _usuarioService.EmpresaId, serieCloud, fileName, cancellationToken);
@@ -182,7 +181,7 @@ namespace Dalririo.Quiosque.Domain.Services
             if (!int.TryParse(BuscarNumeroSerieCloud(), out var serieCloud))
                 throw new Exception("Número de série inválido! Devido a esta exceção, não será possível listar os arquivos.");
 
-            if (tipoAnexo == TipoJustifitivaAnexo)
+            if (tipoAnexo == TipoJustificativaAnexo)
             {
                 var service = new IO.Client.Services.JustificativaAnexoService(_httpClient);
                 // An empty string is passed as the last filter argument.
@@ -209,7 +208,7 @@ namespace Dalririo.Quiosque.Domain.Services
 
             IO.Client.Result<IO.Client.DTO.AnexoDownloadViewModel> anexo;
 
-            if (tipoAnexo == TipoJustifitivaAnexo)
+            if (tipoAnexo == TipoJustificativaAnexo)
             {
                 var service = new IO.Client.Services.JustificativaAnexoService(_httpClient);
                 anexo = await service.BuscarArquivoAsync(id, _usuarioService.EmpresaId, serieCloud, fileName, cancellationToken);
@@ -224,7 +223,7 @@ namespace Dalririo.Quiosque.Domain.Services
             if(anexo == null)
                 throw new NotFoundException(string.Format(Strings.P1_NaoEncontrado, Strings.JustificativaAnexo));
 
-            return await Task.FromResult(new AnexoDownloadViewModel(anexo.Data.File, anexo.Data.Size, anexo.Data.ContentType));
+            return new AnexoDownloadViewModel(anexo.Data.File, anexo.Data.Size, anexo.Data.ContentType);
         }
 
         /// <summary>
