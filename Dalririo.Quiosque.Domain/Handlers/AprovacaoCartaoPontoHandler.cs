@@ -110,9 +110,7 @@ namespace Dalririo.Quiosque.Domain.Handlers
         public async Task<StatusAprovacaoCartaoPontoViewModel> Handle(BuscarStatusAprovacaoCartaoPontoCommand request, CancellationToken cancellationToken)
         {
             var aprovacaoDocumento = await GetAprovacao(request.PeriodoId, cancellationToken);
-            var status = new StatusAprovacaoCartaoPontoViewModel(((char)aprovacaoDocumento.Status).ToString());
-
-            return status;
+            return new StatusAprovacaoCartaoPontoViewModel(((char)aprovacaoDocumento.Status).ToString());
         }
 
         private async Task<AprovacaoDocumento> GetAprovacao(long periodoId, CancellationToken cancellationToken)
@@ -121,10 +119,8 @@ namespace Dalririo.Quiosque.Domain.Handlers
             var estabelecimentoId = _usuarioService.EstabelecimentoId;
             var funcionarioId = _usuarioService.FuncionarioId;
 
-            var aprovacaoDocumento = await _aprovacaoDocumentoRepository.BuscarAsync(empresaId, estabelecimentoId, funcionarioId, periodoId, TipoDocumento.Cartao, TipoMovimento.None, cancellationToken)
-                                     ?? throw new NotFoundException(string.Format(Strings.P1_NaoEncontrada, Strings.AprovacaoDocumento));
-
-            return aprovacaoDocumento;
+            return await _aprovacaoDocumentoRepository.BuscarAsync(empresaId, estabelecimentoId, funcionarioId, periodoId, TipoDocumento.Cartao, TipoMovimento.None, cancellationToken)
+                   ?? throw new NotFoundException(string.Format(Strings.P1_NaoEncontrada, Strings.AprovacaoDocumento));
         }
     }
 }

@@ -88,7 +88,7 @@ namespace Dalririo.Quiosque.Domain.Handlers
 
             // The request type is cast through int into the domain enum, so unmatched numbers are
             // not rejected here.
-            var justificativa = new Justificativa(funcionario, request.DataHora, request.Motivo, (TipoJustificativa)(int)request.TipoJustificativa);
+            var justificativa = new Justificativa(funcionario, request.DataHora, request.Motivo, (TipoJustificativa)request.TipoJustificativa);
 
             _justificativaRepository.Adicionar(justificativa);
 
@@ -120,7 +120,7 @@ namespace Dalririo.Quiosque.Domain.Handlers
 
                 // The new entry keeps the old ID so attachments stored under that ID remain
                 // linked.
-                var justificativaEditada = new Justificativa(justificativa.Funcionario, request.DataHora, request.Motivo, (TipoJustificativa)(int)request.TipoJustificativa) { Id = justificativa.Id };
+                var justificativaEditada = new Justificativa(justificativa.Funcionario, request.DataHora, request.Motivo, (TipoJustificativa)request.TipoJustificativa) { Id = justificativa.Id };
                 _justificativaRepository.Adicionar(justificativaEditada);
             }
             else
@@ -152,14 +152,14 @@ namespace Dalririo.Quiosque.Domain.Handlers
             // the attachment files.
             _justificativaRepository.Apagar(justificativa);
 
-            var arquivos = await _anexoService.ListarArquivosAsync("Justificativas", justificativa.Id, cancellationToken);
+            var arquivos = await _anexoService.ListarArquivosAsync(AnexoJustificativaHandler.TipoAnexo, justificativa.Id, cancellationToken);
 
             // Files are removed after the commit, so if the commit fails, the justification keeps
             // its attachments.
             await _unitOfWork.CommitAsync(cancellationToken);
 
             if (arquivos.Any())
-                await _anexoService.ApagarTodosArquivosAsync("Justificativas", justificativa.Id, cancellationToken);
+                await _anexoService.ApagarTodosArquivosAsync(AnexoJustificativaHandler.TipoAnexo, justificativa.Id, cancellationToken);
 
             return Unit.Value;
         }

@@ -16,13 +16,13 @@ namespace Dalririo.Quiosque.Domain.Interfaces.Services
     {
         bool Autenticado { get; }
 
-        System.Threading.Tasks.Task AdicionarTentativaLoginAsync(string usuario, CancellationToken cancellationToken = default);
+        Task AdicionarTentativaLoginAsync(string usuario, CancellationToken cancellationToken = default);
 
-        System.Threading.Tasks.Task<string> LoginAsync(string usuario, IEnumerable<Claim> claims, CancellationToken cancellationToken = default);
+        Task<string> LoginAsync(string usuario, IEnumerable<Claim> claims, CancellationToken cancellationToken = default);
 
-        System.Threading.Tasks.Task<string> SolicitarRecuperacaoSenhaAsync(string usuario, CancellationToken cancellationToken = default);
+        Task<string> SolicitarRecuperacaoSenhaAsync(string usuario, CancellationToken cancellationToken = default);
 
-        System.Threading.Tasks.Task<string> BuscarRecuperacaoSenhaAsync(string token, CancellationToken cancellationToken = default);
+        Task<string> BuscarRecuperacaoSenhaAsync(string token, CancellationToken cancellationToken = default);
 
         IEnumerable<Claim> BuscarClaims();
 
