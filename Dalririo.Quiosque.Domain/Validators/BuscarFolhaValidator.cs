@@ -6,7 +6,7 @@ using FluentValidation;
 namespace Dalririo.Quiosque.Domain.Validators
 {
     /// <summary>
-    /// Validates a timesheet lookup by requiring a period id and a known movement type.
+    /// Validates a payslip lookup by requiring a period id and a known movement type.
     /// </summary>
     public class BuscarFolhaValidator : AbstractValidator<BuscarFolhaCommand>
     {

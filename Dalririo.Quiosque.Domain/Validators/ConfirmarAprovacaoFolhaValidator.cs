@@ -6,7 +6,7 @@ using FluentValidation;
 namespace Dalririo.Quiosque.Domain.Validators
 {
     /// <summary>
-    /// Validates a timesheet approval, combining the common approval rules with a movement-type
+    /// Validates a payslip approval, combining the common approval rules with a movement-type
     /// check.
     /// </summary>
     public class ConfirmarAprovacaoFolhaValidator : AbstractValidator<ConfirmarAprovacaoFolhaCommand>

@@ -6,7 +6,7 @@ using FluentValidation;
 namespace Dalririo.Quiosque.Domain.Validators
 {
     /// <summary>
-    /// Validates a timesheet report request: a required period id plus a defined movement type.
+    /// Validates a payslip report request: a required period id plus a defined movement type.
     /// </summary>
     public class GerarRelatorioFolhaValidator : AbstractValidator<GerarRelatorioFolhaCommand>
     {
