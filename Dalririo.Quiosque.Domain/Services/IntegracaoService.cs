@@ -113,7 +113,7 @@ namespace Dalririo.Quiosque.Domain.Services
         /// </summary>
         private class NativeMethods
         {
-            [System.Runtime.InteropServices.DllImport("kernel32", SetLastError = true, CharSet = CharSet.Unicode, EntryPoint = "SetDllDirectory")]
+            [DllImport("kernel32", SetLastError = true, CharSet = CharSet.Unicode, EntryPoint = "SetDllDirectory")]
             public static extern bool SetDllDirectory(string lpPathName);
 
             [DllImport("APOINREP", SetLastError = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl, EntryPoint = "APOINREP")]
